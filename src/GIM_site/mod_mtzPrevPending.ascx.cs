@@ -1,0 +1,102 @@
+namespace GIM_site {
+    using System;
+    using System.Web;
+    using System.Web.UI.WebControls;
+
+    using SteamWare;
+    using SteamWare.memLayer;
+    using static SteamWare.memLayer.ML;
+
+    using SteamWare.DataWrap;
+    using static SteamWare.DataWrap.DW;
+
+    using SteamWare.DataLayer_AnagGen;
+    using SteamWare.DataLayer_GimDataTableAdapters;
+    using SteamWare.logger;
+
+    /// <summary>
+    /// Grid of pending preventive maintenance jobs, with export to Excel and filters taken from
+    /// session.
+    /// </summary>
+    public class mod_mtzPrevPending : ApplicationUserControl {
+        protected HyperLink hlExportExcel;
+        protected GridView grView;
+        protected Label lblNumRec;
+        protected ObjectDataSource ods;
+
+        protected void grView_DataBound(object sender, EventArgs e) {
+            if (grView.Rows.Count > 0) {
+                LinkButton lnkBtn;
+                // traduce le intestazioni
+                foreach (TableCell tC in grView.HeaderRow.Cells) {
+                    try {
+                        lnkBtn = (LinkButton)tC.Controls[0];
+                        lnkBtn.Text = traduci(lnkBtn.Text);
+                    } catch { }
+                }
+                // Estimated total: rows on this page plus PageSize times (PageCount - 1), assuming
+                // full earlier pages.
+                int tRec = grView.Rows.Count + (grView.PageSize * (grView.PageCount - 1));
+                lblNumRec.Text = $"{grView.Rows.Count} records of ~ {tRec}";
+            }
+            else
+                lblNumRec.Text = "";
+        }
+
+        protected override void Page_Load(object sender, EventArgs e) {
+            base.Page_Load(sender, e);
+
+            if (!Page.IsPostBack) {
+                // work up
+                hlExportExcel.Text = traduci("hlExportExcel");
+                hlExportExcel.NavigateUrl = "~/ExcelExportMtzPrevPending.aspx";
+                // accoda interventi pending
+                try {
+                    mtzProgr.obj.processaCodaMtzPro();
+                }
+                catch (Exception exc) {
+                    lg.scriviLog($"Non sono riuscito ad accodare gli interventi di mtz preventiva pending, errore:\r\n {exc}", tipoLog.BUG);
+                }
+            }
+        }
+
+        public void doUpdate() {
+            checkFixOds();
+        }
+
+        // aggiorno oggetto datasource...
+        private void checkFixOds() {
+            // fisso parametri FILTRO
+            ods.FilterExpression = "( codMacchina LIKE '%{0}%' OR nomeMacchina LIKE '%{0}%' OR descrizione LIKE '%{0}%' )";
+            string tmpWhere;
+            // controllo anche TIPO (idx)
+            string valToCheck = "idxTipo_filt";
+            if (ML.isInSessionObject(valToCheck)) {
+                tmpWhere = ods.FilterExpression;
+                // The doubled braces give a literal {1} in the filter string.
+                ods.FilterExpression = $"{tmpWhere} AND (idxTipo = {{1}})";
+            }
+
+            // controllo anche Impianto (idx)
+            valToCheck = "idxImpianto_filt";
+            if (ML.isInSessionObject(valToCheck)) {
+                tmpWhere = ods.FilterExpression;
+                ods.FilterExpression = $"{tmpWhere} AND (idxImpianto = {{2}})";
+            }
+
+            // controllo anche Macchina (idx)
+            valToCheck = "idxMacchina_filt";
+            if (ML.isInSessionObject(valToCheck)) {
+                tmpWhere = ods.FilterExpression;
+                ods.FilterExpression = $"{tmpWhere} AND (idxMacchina = {{3}})";
+            }
+
+            ods.DataBind();
+        }
+
+        // eventi page index
+        protected void grView_PageIndexChanged(object sender, EventArgs e) {
+            doUpdate();
+        }
+    }
+}

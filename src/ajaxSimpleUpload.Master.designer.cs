@@ -1,0 +1,8 @@
+public partial class AjaxSimpleUpload
+{
+    protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+    protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    protected global::AjaxControlToolkit.ToolkitScriptManager ToolkitScriptManager1;
+    protected global::System.Web.UI.WebControls.ContentPlaceHolder ContentPlaceHolder1;
+    protected global::mod_menuBottom Mod_menuBottom1;
+}

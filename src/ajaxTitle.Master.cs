@@ -1,0 +1,47 @@
+using System;
+using SteamWare.memLayer;
+/// <summary>
+/// Master Page generica
+/// </summary>
+public partial class AjaxTitle : System.Web.UI.MasterPage
+{
+  
+
+    #region gestione eventi di pagina
+
+    protected override void OnLoad(EventArgs e)
+    {
+        base.OnLoad(e);
+        Page.Title = ML.confReadString("_titoloPagina");
+    }
+
+    protected override void OnInit(EventArgs e)
+    {
+        base.OnInit(e);
+        // Wired in OnInit so the top menu's events find handlers during postback processing.
+        Mod_menuTop1.eh_toggleMenuSx += new System.EventHandler(this.Mod_menuTop1_eh_toggleMenuSx);
+        Mod_menuTop1.eh_reqUpdateMenu += new System.EventHandler(this.Mod_menuTop1_eh_reqUpdateMenu);
+    }
+
+    #region gestione eventi agganciati a MainMenuTop
+    void Mod_menuTop1_eh_reqUpdateMenu(object sender, EventArgs e)
+    {
+        Mod_menuSx1.forzaUpdateMenu();
+    }
+
+    void Mod_menuTop1_eh_toggleMenuSx(object sender, EventArgs e)
+    {
+        // Flips visibility relative to the state restored for this request.
+        Mod_menuSx1.Visible = !Mod_menuSx1.Visible;
+    }
+    #endregion
+
+    protected override void OnUnload(EventArgs e)
+    {
+        base.OnUnload(e);
+        Mod_menuTop1.eh_toggleMenuSx -= new System.EventHandler(this.Mod_menuTop1_eh_toggleMenuSx);
+        Mod_menuTop1.eh_reqUpdateMenu -= new System.EventHandler(this.Mod_menuTop1_eh_reqUpdateMenu);
+    }
+    #endregion
+
+}

@@ -1,0 +1,6 @@
+public partial class mod_anagAmbitiGuasto
+{
+    protected global::System.Web.UI.WebControls.GridView grView;
+    protected global::System.Web.UI.WebControls.Label lblNumRec;
+    protected global::System.Web.UI.WebControls.ObjectDataSource ods;
+}
