@@ -13,7 +13,7 @@ public class elencoRichieste : SteamWare.UserPage
     {
         this.mod_filtraMtzProg.eh_newFiltroSel += new EventHandler(this.mod_filtraMtzProg1_eh_newFiltroSel);
         this.mod_elencoRichieste1.eh_selValore += new System.EventHandler(mod_elencoRichieste1_eh_selValore);
-        ((GIM_site.FullPage)this.Master).eh_Search_Submit += new EventHandler(this.elencoRichieste_eh_Search_Submit);
+        ((AjaxSearch)this.Master).eh_Search_Submit += new EventHandler(this.elencoRichieste_eh_Search_Submit);
     }
 
     private void mod_filtraMtzProg1_eh_newFiltroSel(object sender, EventArgs e)

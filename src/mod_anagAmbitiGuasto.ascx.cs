@@ -9,8 +9,9 @@ using System.Web.UI.WebControls.WebParts;
 using SteamWare;
 using System.Data.SqlTypes;
 
-using SteamWare.user_std;
+using static SteamWare.user_std;
 using GIM_data;
+using DS_applicazioneTableAdapters = GIM_data.DS_applicazioneTableAdapters;
 using System.Data.SqlClient;
 using GIM_data.DS_applicazioneTableAdapters;
 using SteamWare.memLayer;

@@ -9,10 +9,11 @@ using System.Web.UI.WebControls.WebParts;
 using SteamWare;
 using System.Data.SqlTypes;
 
-using SteamWare.user_std;
+using static SteamWare.user_std;
 using GIM_data;
 using System.Data.SqlClient;
 using GIM_data.DS_applicazioneTableAdapters;
+using DS_applicazioneTableAdapters = GIM_data.DS_applicazioneTableAdapters;
 using SteamWare.memLayer;
 
 public partial class mod_anagOpMtz : ApplicationUserControl

@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using SteamWare;
 
-using SteamWare.user_std;
+using static SteamWare.user_std;
 
 public partial class mod_aperturaImpianti : ApplicationUserControl
 {

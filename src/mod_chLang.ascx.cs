@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using SteamWare;
 
-using SteamWare.user_std;
+using static SteamWare.user_std;
 using SteamWare.memLayer;
 
 public partial class mod_chLang : ApplicationUserControl

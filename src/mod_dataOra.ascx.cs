@@ -7,17 +7,8 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using SteamWare;
 
-using SteamWare.user_std;
+using static SteamWare.user_std;
 using SteamWare.memLayer;
-
-/// <summary>
-/// Chooses how the time is entered: a masked text box or hour and minute dropdowns.
-/// </summary>
-public enum tipoSelOrario { 
-    testuale,   // textbox con masked extender
-    tendina     // dropdown
-}
-
 
 /// <summary>
 /// similato a data, aggiunge il time,

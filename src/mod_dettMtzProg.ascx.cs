@@ -10,7 +10,7 @@ using System.Data.SqlTypes;
 using GIM_data;
 using System.Data.SqlClient;
 
-using SteamWare.user_std;
+using static SteamWare.user_std;
 using SteamWare.memLayer;
 
 public partial class mod_dettMtzProg : System.Web.UI.UserControl

@@ -9,7 +9,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using SteamWare;
 
-using SteamWare.user_std;
+using static SteamWare.user_std;
 using GIM_site.WebUserControls;
 
 public partial class mod_dettaglioIntervento : System.Web.UI.UserControl
@@ -64,7 +64,7 @@ public partial class mod_dettaglioIntervento : System.Web.UI.UserControl
     private void Mod_dettInt_default_eh_updated(object sender, EventArgs e) {
         // After an update the current page is reloaded, which resets both forms to their
         // first-load state.
-        Response.Redirect(devicesAuthProxy.pagCorrente);
+        Response.Redirect(user_std.pagCorrente);
     }
 
     /// <summary>
@@ -122,7 +122,7 @@ public partial class mod_dettaglioIntervento : System.Web.UI.UserControl
     }
     protected void btnCancel_Click(object sender, EventArgs e) {
         // Cancel just reloads the current page, dropping any edit.
-        Response.Redirect(devicesAuthProxy.pagCorrente);
+        Response.Redirect(user_std.pagCorrente);
     }
     protected void btnElenco_Click(object sender, EventArgs e) {
         if (this.eh_chiudi != null) {

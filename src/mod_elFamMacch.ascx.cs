@@ -7,7 +7,7 @@ using System.Data;
 
 using SteamWare;
 using SteamWare.memLayer;
-using SteamWare.logger;
+using static SteamWare.logger;
 
 public partial class mod_elFamMacch : SteamWare.ApplicationUserControl {
     public event System.EventHandler eh_selezioneValore;

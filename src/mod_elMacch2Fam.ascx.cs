@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using SteamWare.memLayer;
-using SteamWare.logger;
+using static SteamWare.logger;
 
 public partial class mod_elMacch2Fam : SteamWare.ApplicationUserControl {
     public event System.EventHandler eh_delValore;

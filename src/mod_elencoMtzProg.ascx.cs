@@ -8,7 +8,7 @@ using System.Data;
 using GIM_data;
 using SteamWare;
 using SteamWare.memLayer;
-using SteamWare.logger;
+using static SteamWare.logger;
 
 public partial class mod_elencoMtzProg : SteamWare.ApplicationUserControl {
     /// <summary>

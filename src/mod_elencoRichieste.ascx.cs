@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 using GIM_data;
 using SteamWare;
 using SteamWare.memLayer;
-using SteamWare.logger;
+using static SteamWare.logger;
 
 public partial class mod_elencoRichieste : ApplicationUserControl {
     protected string _idxGridView;
@@ -64,7 +64,7 @@ public partial class mod_elencoRichieste : ApplicationUserControl {
         hfValoreCercato.Value = memLayer.ML.StringSessionObj("valoreCercato");
 
 
-        ((GIM_site.FullPage)(this.Page.Master)).eh_Search_Submit += new System.EventHandler(Mod_magRic_eh_Search_Submit);
+        ((AjaxSearch)(this.Page.Master)).eh_Search_Submit += new System.EventHandler(Mod_magRic_eh_Search_Submit);
     }
 
     private void Mod_magRic_eh_Search_Submit(object sender, System.EventArgs e) {

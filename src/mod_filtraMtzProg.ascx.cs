@@ -4,7 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using SteamWare;
 using SteamWare.memLayer;
-using SteamWare.user_std;
+using static SteamWare.user_std;
 using GIM_data;
 
 public partial class WebUserControls_mod_filtraMtzProg : SteamWare.UserControl

@@ -3,7 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using SteamWare.memLayer;
-using SteamWare.user_std;
+using static SteamWare.user_std;
 using SteamWare;
 
 public partial class mod_filtro : SteamWare.ApplicationUserControl

@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using GIM_data;
 using SteamWare;
 using SteamWare.memLayer;
-using SteamWare.user_std;
+using static SteamWare.user_std;
 
 
 public partial class mod_gestCausali : SteamWare.ApplicationUserControl

@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using GIM_data;
 using SteamWare;
-using SteamWare.user_std;
+using static SteamWare.user_std;
 using SteamWare.memLayer;
 
 public partial class mod_impianti : SteamWare.ApplicationUserControl

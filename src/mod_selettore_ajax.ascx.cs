@@ -7,7 +7,7 @@ using AjaxControlToolkit;
 
 using SteamWare;
 using SteamWare.memLayer;
-using TA_app;
+using static TA_app;
 
 /// <summary>
 /// gestore del pannello di selezione

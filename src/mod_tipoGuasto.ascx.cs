@@ -1,7 +1,7 @@
 using SteamWare;
 using SteamWare.DataWrap;
 using SteamWare.memLayer;
-using TA_app;
+using static TA_app;
 using GIM_data;
 using GIM_data.DS_applicazioneTableAdapters;
 

@@ -7,7 +7,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using SteamWare;
 using SteamWare.memLayer;
-using TA_app;
+using static TA_app;
 using GIM_data;
 
 namespace GIM_site

@@ -1,4 +1,3 @@
-namespace GIM_site {
     using System;
     using System.Data;
     using System.Web;
@@ -445,4 +444,3 @@ namespace GIM_site {
             doUpdate();
         }
     }
-}

@@ -1,4 +1,3 @@
-namespace GIM_site {
     using System;
     using System.Web;
     using System.Web.UI.WebControls;
@@ -10,7 +9,7 @@ namespace GIM_site {
     using SteamWare.DataWrap;
     using static SteamWare.DataWrap.DW;
 
-    using SteamWare.user_std;
+    using static SteamWare.user_std;
 
     /// <summary>
     /// Help panel showing a translated title and message, plus links that are hidden by CSS class
@@ -72,4 +71,3 @@ namespace GIM_site {
             return answ;
         }
     }
-}

@@ -1,4 +1,3 @@
-namespace GIM_site {
     using System;
     using System.Diagnostics;
     using System.Reflection;
@@ -18,4 +17,3 @@ namespace GIM_site {
             lblCopyRight.Text = $"<b>{fVersInfo.LegalCopyright}</b>";
         }
     }
-}

@@ -10,7 +10,7 @@ namespace GIM_site {
     using SteamWare.DataWrap;
     using static SteamWare.DataWrap.DW;
 
-    using SteamWare.logger;
+    using static SteamWare.logger;
     using System.Configuration;
 
     public class mod_menuBottomMini : System.Web.UI.UserControl {

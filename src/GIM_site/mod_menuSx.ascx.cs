@@ -1,4 +1,3 @@
-namespace GIM_site {
     using System.Web;
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
@@ -12,7 +11,7 @@ namespace GIM_site {
     using SteamWare.DataWrap;
     using static SteamWare.DataWrap.DW;
 
-    using SteamWare.user_std;
+    using static SteamWare.user_std;
 
     public class mod_menuSx : ApplicationUserControl {
         protected Panel pnlTree;
@@ -47,4 +46,3 @@ namespace GIM_site {
             updateTreeMenu();
         }
     }
-}

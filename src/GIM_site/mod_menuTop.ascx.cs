@@ -1,4 +1,3 @@
-namespace GIM_site {
     using System;
     using System.Web;
     using System.Web.UI.HtmlControls;
@@ -11,7 +10,7 @@ namespace GIM_site {
     using SteamWare.DataWrap;
     using static SteamWare.DataWrap.DW;
 
-    using SteamWare.user_std;
+    using static SteamWare.user_std;
 
     /// <summary>
     /// Page header with title, welcome message, clock, language link, logout and full session
@@ -162,4 +161,3 @@ namespace GIM_site {
             Response.Redirect("./chLang.aspx");
         }
     }
-}

@@ -1,4 +1,3 @@
-namespace GIM_site {
     using System;
     using System.Web;
     using System.Web.UI.WebControls;
@@ -10,9 +9,9 @@ namespace GIM_site {
     using SteamWare.DataWrap;
     using static SteamWare.DataWrap.DW;
 
-    using SteamWare.DataLayer_AnagGen;
+    using static SteamWare.DataLayer_AnagGen;
     using SteamWare.DataLayer_GimDataTableAdapters;
-    using SteamWare.logger;
+    using static SteamWare.logger;
 
     /// <summary>
     /// Grid of pending preventive maintenance jobs, with export to Excel and filters taken from
@@ -99,4 +98,3 @@ namespace GIM_site {
             doUpdate();
         }
     }
-}

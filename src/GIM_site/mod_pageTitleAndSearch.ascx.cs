@@ -1,4 +1,3 @@
-namespace GIM_site {
     using System;
     using System.Data;
     using System.Linq;
@@ -11,9 +10,9 @@ namespace GIM_site {
 
     using SteamWare.DataWrap;
     using static SteamWare.DataWrap.DW;
-    using SteamWare.DataLayer_AnagGen;
+    using static SteamWare.DataLayer_AnagGen;
 
-    using SteamWare.user_std;
+    using static SteamWare.user_std;
 
     public class mod_pageTitleAndSearch : ApplicationUserControl {
         protected string _titolo;
@@ -34,4 +33,3 @@ namespace GIM_site {
             lblTitolo.Text = traduci(_titolo);
         }
     }
-}

@@ -4,8 +4,8 @@ using System.Linq;
 using System.Web.UI;
 using Microsoft.AspNet.FriendlyUrls;
 using System.Web.UI.WebControls;
-using CyraVo.memLayer;
-using CyraVo;
+using SteamWare.memLayer;
+using SteamWare;
 
 using static TA_app;
 namespace GIM_site.WebUserControls

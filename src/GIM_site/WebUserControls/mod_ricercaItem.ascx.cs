@@ -4,8 +4,8 @@ using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using GIM_site;
-using CyraVo;
-using CyraVo.memLayer;
+using SteamWare;
+using SteamWare.memLayer;
 using static TA_app;
 namespace GIM_site.WebUserControls
 {
@@ -13,7 +13,7 @@ namespace GIM_site.WebUserControls
     /// Item search grid; picking a row adds that item to the job held in session under
     /// "numIntMtz_sel" and raises eh_newrecord.
     /// </summary>
-    public class mod_ricercaItem : CyraVo.UserControl
+    public class mod_ricercaItem : SteamWare.UserControl
     {
         protected TextBox txtCerca;
         protected LinkButton lbtOdsMode;

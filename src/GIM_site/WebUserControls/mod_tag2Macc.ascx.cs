@@ -5,11 +5,11 @@ using System.Web.UI;
 using Microsoft.AspNet.FriendlyUrls;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using CyraVo.memLayer;
-using CyraVo;
+using SteamWare.memLayer;
+using SteamWare;
 using static TA_app;
 using ADB = GIM_data.DS_applicazioneTableAdapters;
-using DTO = CyraVo.DataWrap;
+using DTO = SteamWare.DataWrap;
 using System.Data.SqlClient;
 
 namespace GIM_site.WebUserControls

@@ -4,15 +4,15 @@ using System;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using CyraVo.memLayer;
-using CyraVo;
+using SteamWare.memLayer;
+using SteamWare;
 using GIM_site;
 namespace GIM_site.WebUserControls
 {
     /// <summary>
     /// Switches between the tag list and the synonym editor, keeping the choice in session.
     /// </summary>
-    public class mod_tags :CyraVo.UserControl
+    public class mod_tags :SteamWare.UserControl
     {
         protected Button btnMode;
         protected HtmlGenericControl divRicodifica;

@@ -1,0 +1,68 @@
+using System;
+using System.Web.UI.WebControls;
+using SteamWare;
+
+namespace GIM_site.WebUserControls
+{
+    /// <summary>
+    /// Base dei moduli di dettaglio intervento: FormView sull'intervento selezionato
+    /// (numIntMtz_sel in sessione) in sola lettura o in modifica.
+    /// </summary>
+    public class mod_dettInt : ApplicationUserControl
+    {
+        protected FormView fvDett;
+        protected ObjectDataSource ods;
+        protected HyperLink hlConsRic;
+
+        /// <summary>
+        /// sollevato dopo il salvataggio
+        /// </summary>
+        public event EventHandler eh_updated;
+
+        public bool userCanEditData { get; set; }
+
+        /// <summary>
+        /// mostra il link al consumo ricambi dell'intervento
+        /// </summary>
+        public bool showMR { get; set; }
+
+        public FormViewMode currMode
+        {
+            get { return fvDett.CurrentMode; }
+            set { fvDett.ChangeMode(value); }
+        }
+
+        public void doUpdate()
+        {
+            fvDett.DataBind();
+        }
+
+        protected void fvDett_DataBound(object sender, EventArgs e)
+        {
+            HyperLink hl = fvDett.FindControl("hlConsRic") as HyperLink;
+            if (hl != null) hl.Visible = showMR;
+        }
+
+        protected void fvDett_ItemUpdated(object sender, FormViewUpdatedEventArgs e)
+        {
+            // resta in modifica solo se il salvataggio fallisce
+            e.KeepInEditMode = e.Exception != null;
+            eh_updated?.Invoke(this, new EventArgs());
+        }
+
+        protected void fvDett_ModeChanging(object sender, FormViewModeEventArgs e)
+        {
+            if (e.CancelingEdit) fvDett.ChangeMode(FormViewMode.ReadOnly);
+        }
+    }
+
+    /// <summary>
+    /// dettaglio intervento: sola lettura e compilazione dei dati di chiusura
+    /// </summary>
+    public class mod_dettInt_default : mod_dettInt { }
+
+    /// <summary>
+    /// dettaglio intervento: modifica di tutti i campi
+    /// </summary>
+    public class mod_dettInt_full : mod_dettInt { }
+}

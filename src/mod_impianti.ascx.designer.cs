@@ -1,0 +1,7 @@
+public partial class mod_impianti
+{
+    protected global::System.Web.UI.WebControls.Label lblWarning;
+    protected global::System.Web.UI.WebControls.GridView grView;
+    protected global::System.Web.UI.WebControls.Label lblNumRec;
+    protected global::System.Web.UI.WebControls.ObjectDataSource ods;
+}

@@ -1,0 +1,99 @@
+// Stand-in for the maker's library SteamWare: base classes of pages (UserPage, keeps unsigned
+// users out) and user controls (UserControl, ApplicationUserControl).
+using System;
+using System.IO;
+using System.Web.UI;
+using SteamWare.memLayer;
+
+namespace SteamWare {
+    public class UserPage : Page {
+        /// pagina corrente relativa alla radice del sito, es. "~/priorita.aspx", "~/GIM_site/AnagTags.aspx"
+        internal static string paginaRelativa(Page pagina) {
+            string vp = pagina.AppRelativeVirtualPath;
+            if (string.IsNullOrEmpty(vp) || !vp.EndsWith(".aspx", StringComparison.OrdinalIgnoreCase)) {
+                vp = pagina.Request.AppRelativeCurrentExecutionFilePath;
+                if (!vp.EndsWith(".aspx", StringComparison.OrdinalIgnoreCase)) vp += ".aspx";
+            }
+            return "~/" + vp.TrimStart('~', '/');
+        }
+
+        // prima dell'Init dei controlli: chi non è entrato va al login (ricordando la pagina),
+        // chi è entrato senza autorizzazione va alla pagina di non autorizzato
+        protected override void OnPreInit(EventArgs e) {
+            user_std ut = user_std.UtSn;
+            if (!ut.avviato) {
+                ML.setSessionVal("nextPage", Request.RawUrl);
+                Response.Redirect(ResolveUrl("~/login"), true);
+            } else if (!ut.isAuth && !Path.GetFileNameWithoutExtension(paginaRelativa(this)).Equals("unauthorized", StringComparison.OrdinalIgnoreCase)) {
+                Response.Redirect(ResolveUrl("~/unauthorized"), true);
+            }
+            base.OnPreInit(e);
+        }
+
+        protected override void OnLoad(EventArgs e) {
+            if (!IsPostBack && user_std.pagCorrente != Request.RawUrl) {
+                user_std.pagPrecedente = user_std.pagCorrente;
+                user_std.pagCorrente = Request.RawUrl;
+            }
+            base.OnLoad(e);
+        }
+
+        public string traduci(object lemma) {
+            return user_std.UtSn.Traduci(Convert.ToString(lemma));
+        }
+    }
+
+    /// Page_Load è collegato per nome (AutoEventWireup): gira una volta sola, anche quando la
+    /// classe derivata lo ridefinisce con override e chiama base.Page_Load
+    public class UserControl : System.Web.UI.UserControl {
+        /// i controlli derivati scrivono "memLayer.ML.xxx" anche senza using del namespace
+        protected class memLayer {
+            public class ML : global::SteamWare.memLayer.ML { }
+        }
+
+        protected virtual void Page_Load(object sender, EventArgs e) {
+            loadSessionData();
+            aggiornaControlliDataGL();
+            if (!Page.IsPostBack) traduciObj();
+            bindControlli();
+        }
+
+        // passi del caricamento: la base non ha nulla da fare, le classi derivate li ridefiniscono
+        protected virtual void loadSessionData() { }
+        protected virtual void aggiornaControlliDataGL() { }
+        protected virtual void traduciObj() { }
+        protected virtual void bindControlli() { }
+
+        public string traduci(object lemma) {
+            return user_std.UtSn.Traduci(Convert.ToString(lemma));
+        }
+
+        /// scrittura permessa ai superutenti
+        public bool isWritable() {
+            return user_std.UtSn.userHasRight("GIM_SU");
+        }
+
+        /// un valore è visibile se c'è: non nullo, non vuoto (se booleano, il suo valore)
+        protected bool isVisible(object cosa) {
+            if (cosa is bool b) return b;
+            return cosa != null && cosa != DBNull.Value && Convert.ToString(cosa).Trim() != "";
+        }
+
+        protected string _paginaCorrente => UserPage.paginaRelativa(Page);
+
+        protected int _righeDataGridMed {
+            get {
+                int righe = ML.confReadInt("righeDataGridMed");
+                return righe > 0 ? righe : 15;
+            }
+        }
+
+        public tipoVistaMod vistaModulo {
+            get { return ViewState["vistaModulo"] is tipoVistaMod v ? v : tipoVistaMod.StdGIM; }
+            set { ViewState["vistaModulo"] = value; }
+        }
+    }
+
+    public class ApplicationUserControl : UserControl {
+    }
+}
