@@ -187,6 +187,18 @@ namespace GIM_data.DS_applicazioneTableAdapters {
         public SelettoreDataTable getSelImpianti(string where) => seleziona(selImpianti, where);
         public SelettoreDataTable getSelMacchine() => seleziona(selMacchine, null);
         public SelettoreDataTable getSelMacchine(string where) => seleziona(selMacchine, where);
+        public SelettoreDataTable getSelTipoGuasto() =>
+            fill<SelettoreDataTable>("select idxtipo::text as value, descrizione as label, '*'::text as conditio from anagtipoguasto order by descrizione");
+        public SelettoreDataTable getSelFamMacchine() =>
+            fill<SelettoreDataTable>("select idxfammacc::text as value, descrizione as label, '*'::text as conditio from anagfammacchine order by descrizione");
+
+        /// <summary>
+        /// Periodi di analisi predefiniti (mod_periodoAnalisi): il primo è il periodo libero.
+        /// </summary>
+        public SelettoreDataTable getSelPeriodi() =>
+            fill<SelettoreDataTable>("select value, label, '*'::text as conditio from (values (0, '0', '--'), (1, '1_today', 'oggi'), (2, '2_yesterday', 'ieri'), " +
+                "(3, '3_last_7', 'ultimi 7 giorni'), (4, '4_this_week', 'questa settimana'), (5, '5_last_30', 'ultimi 30 giorni'), (6, '6_this_month', 'questo mese'), " +
+                "(7, '7_last_month', 'mese scorso'), (8, '8_this_year', 'quest''anno'), (9, '9_last_year', 'anno scorso')) p(ord, value, label) order by ord");
 
         /// <summary>
         /// Gruppi dei codici articolo (prime 4 lettere del codice).

@@ -89,9 +89,8 @@ public class mod_periodoAnalisi : System.Web.UI.UserControl
         SteamWare.intervalloDate intermedio;
         try
         {
-            // The catch only fires when the cast throws; a missing session key gives null without
-            // throwing, and then the date reads below fail.
-            intermedio = (SteamWare.intervalloDate)Session["_intervallo"];
+            // A missing session key (first visit) is treated like a wrong type: the catch sets the default.
+            intermedio = (SteamWare.intervalloDate)Session["_intervallo"] ?? throw new InvalidCastException();
         }
         catch
         {
