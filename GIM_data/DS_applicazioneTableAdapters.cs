@@ -401,6 +401,18 @@ namespace GIM_data.DS_applicazioneTableAdapters {
         public int Delete(int Original_numIntMtz) => exec("delete from interventimtz where numintmtz = @p0", Original_numIntMtz);
 
         /// <summary>
+        /// Dettaglio di una richiesta con le sue descrizioni (riga di v_intervExp), per i moduli di dettaglio.
+        /// </summary>
+        public v_intervExpDataTable getDettaglio(int numIntMtz) => new v_intervExpTableAdapter().getByIdx(numIntMtz);
+
+        /// <summary>
+        /// Compilazione dell'intervento: stato, operatore, causale, lavoro eseguito, inizio e fine lavori.
+        /// </summary>
+        public int updateCompila(int idxStato, string matrOperatore, int? idxCausale, string lavoroEseguito, DateTime? inizioLavori, DateTime? fineLavori, int Original_numIntMtz) =>
+            exec("update interventimtz set idxstato = @p0, matroperatore = @p1, idxcausale = @p2, lavoroeseguito = @p3, iniziolavori = @p4, finelavori = @p5 where numintmtz = @p6",
+                idxStato, nullSeVuoto(matrOperatore), idxCausale, lavoroEseguito, inizioLavori, fineLavori, Original_numIntMtz);
+
+        /// <summary>
         /// Presa in carico: la richiesta aperta (stato 1) passa allo stato 2. In retval le righe
         /// cambiate (1 fatto, 0 richiesta non aperta o inesistente), che è anche il valore restituito.
         /// </summary>
@@ -423,6 +435,14 @@ namespace GIM_data.DS_applicazioneTableAdapters {
             fill<v_intervExpDataTable>(sel + " where v.datarichiesta >= @p0 and v.datarichiesta < @p1 order by v.numintmtz desc", inizio, fine);
 
         /// <summary>
+        /// Richieste del periodo [inizio, fine) che contengono il testo cercato (numero, descrizione, richiedente,
+        /// impianto, macchina); con testo vuoto tutte quelle del periodo.
+        /// </summary>
+        public v_intervExpDataTable getByPeriodoRicerca(DateTime inizio, DateTime fine, string valoreCercato) =>
+            fill<v_intervExpDataTable>(sel + " where v.datarichiesta >= @p0 and v.datarichiesta < @p1 and concat_ws(' ', v.numintmtz, v.descrizione, v.richiedente, " +
+                "v.codimpianto, v.descrimpianto, v.codmacchina, v.nomemacchina) ilike '%' || @p2 || '%' order by v.numintmtz desc", inizio, fine, valoreCercato ?? "");
+
+        /// <summary>
         /// Richieste del periodo [inizio, fine) che passano i filtri salvati dall'utente (stati,
         /// impianti, macchine); solo macchine ferme se onlyMacchFerm; senza manutenzione
         /// programmata se mtzPrev è falso.
@@ -434,6 +454,15 @@ namespace GIM_data.DS_applicazioneTableAdapters {
                 " and v.idxmacchina in (select idxmacchina from filtmac where usernamead = @p0)" +
                 " and (not @p3 or v.isfermo) and (@p4 or v.idxintpro is null)" +
                 " order by v.datarichiesta", userNameAD, inizio, fine, onlyMacchFerm, mtzPrev);
+
+        /// <summary>
+        /// Richieste di ogni periodo che passano i filtri salvati dall'utente (stati, impianti, macchine).
+        /// </summary>
+        public v_intervExpDataTable getByUtente(string userNameAD) =>
+            fill<v_intervExpDataTable>(sel + " where v.idxstato in (select idxstato from filtsta where usernamead = @p0)" +
+                " and v.idximpianto in (select idximpianto from filtimp where usernamead = @p0)" +
+                " and v.idxmacchina in (select idxmacchina from filtmac where usernamead = @p0)" +
+                " order by v.numintmtz desc", userNameAD);
     }
 
     public class v_allDataTableAdapter : TableAdapterBase {

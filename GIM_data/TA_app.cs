@@ -83,8 +83,8 @@ public class mtzProgr {
     public MtzProgrammataTableAdapter taMtzProg => TA_app.obj.taMtzProg;
 
     /// <summary>
-    /// Per ogni programma con una scadenza non futura non ancora accodata crea una richiesta
-    /// (ambito 7, stato 1) per la più recente di tali scadenze; restituisce quante ne ha create.
+    /// Per ogni programma crea una richiesta (ambito 7, stato 1) per ogni scadenza non futura non
+    /// ancora accodata; la prossima scadenza avanza di frequenza x cadenza. Restituisce quante ne ha create.
     /// </summary>
     public int processaCodaMtzPro() => taMtzProg.sp_accodaMtzPro();
 }

@@ -25,8 +25,8 @@ public class impianti : SteamWare.UserPage
         mod_impianti1.eh_selValore += new EventHandler(Mod_macchine1_eh_selValore);
         mod_impianti1.eh_resetSelezione += new EventHandler(Mod_macchine1_eh_resetSelezione);
 
-        // forza la vista "modulo"
-        mod_macchine1.vistaModulo = SteamWare.tipoVistaMod.intera;
+        // forza la vista ridotta: solo le macchine dell'impianto selezionato
+        mod_macchine1.vistaModulo = SteamWare.tipoVistaMod.VistaRidotta;
     }
 
     void Mod_macchine1_eh_resetSelezione(object sender, EventArgs e)

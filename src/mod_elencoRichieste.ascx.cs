@@ -51,6 +51,9 @@ public partial class mod_elencoRichieste : ApplicationUserControl {
         base.OnInit(e);
         // Binds and clears the selection only on first load, before the key prefix below is set.
         if (!IsPostBack) {
+            // Mono: senza i controlli figli già creati, il cambio dei parametri di sessione durante il primo
+            // DataBind rilega la griglia a metà binding (chiavi lette da un'altra tabella)
+            grView.Controls.Clear();
             doUpdate();
         }
 

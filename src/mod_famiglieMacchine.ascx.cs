@@ -93,6 +93,8 @@ public partial class mod_famiglieMacchine : SteamWare.ApplicationUserControl
             }
         // aggiorna grid macchine associate
             mod_elMacch2Fam1.doUpdate();
+            // la famiglia ora ha macchine: aggiorna la possibilità di cancellarla
+            mod_elFamMacch1.doUpdate();
         
         } else
         {

@@ -8,5 +8,5 @@
 <asp:ObjectDataSource ID="odsTipo" runat="server" TypeName="GIM_data.DS_applicazioneTableAdapters.SelettoriTableAdapter" SelectMethod="getSelTipoGuasto" />
 <asp:ObjectDataSource ID="odsImpianti" runat="server" TypeName="GIM_data.DS_applicazioneTableAdapters.SelettoriTableAdapter" SelectMethod="getSelImpianti" />
 <asp:ObjectDataSource ID="odsMacchine" runat="server" TypeName="GIM_data.DS_applicazioneTableAdapters.SelettoriTableAdapter" SelectMethod="getSelMacchine" FilterExpression="conditio = '{0}'">
-    <FilterParameters><asp:SessionParameter Name="idxImpianto" SessionField="idxImpianto_filt" Type="String" /></FilterParameters>
+    <FilterParameters><asp:ControlParameter Name="idxImpianto" ControlID="mod_filtroImpianto" PropertyName="valore" Type="String" /></FilterParameters>
 </asp:ObjectDataSource>

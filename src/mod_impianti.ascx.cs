@@ -30,8 +30,8 @@ public partial class mod_impianti : SteamWare.ApplicationUserControl
         // example Original_idxImpianto.
         Int32 _idx = Convert.ToInt32(e.InputParameters[String.Format("Original_{0}", _idxGridView)]);
         // objIsNotRelated returns true only when no interventions reference the plant, so the
-        // delete is cancelled exactly when it is unreferenced.
-        if (objIsNotRelated(_idx as Object))
+        // delete is cancelled exactly when it is referenced.
+        if (!objIsNotRelated(_idx as Object))
         {
             e.Cancel = true;
             // imposta idx di sessione
@@ -41,9 +41,8 @@ public partial class mod_impianti : SteamWare.ApplicationUserControl
         }
         else
         {
-            // This calls ods.Delete again from inside the Deleting handler, which raises this
-            // handler again.
-            doDelete();
+            // the ObjectDataSource runs its own delete once this handler returns
+            lblWarning.Visible = false;
         }
     }
 
@@ -346,10 +345,7 @@ public partial class mod_impianti : SteamWare.ApplicationUserControl
             catch
             { }
             // Plant ids up to 1, and unparsable ids, are never editable.
-            if (_id > 1 )
-            {
-                result = true;
-            }
+            result = _id > 1;
         }
         return result;
     }

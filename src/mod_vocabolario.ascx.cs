@@ -21,11 +21,9 @@ public class mod_vocabolario : SteamWare.UserControl
 
     #region control-logic
 
-    /// <summary>
-    /// Parameterless signature; it runs only if the page's event wiring binds this form.
-    /// </summary>
-    protected void Page_Load()
+    protected override void Page_Load(object sender, EventArgs e)
     {
+        base.Page_Load(sender, e);
         // setto i bottoni
         if ( !Page.IsPostBack )
         {

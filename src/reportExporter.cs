@@ -57,10 +57,11 @@ public class reportExporter
     {
         var pdf = new pdfReport();
         pdf.titolo("Elenco impianti e macchine", DateTime.Today.ToString("dd/MM/yyyy"));
-        foreach (var imp in TA_app.obj.taMacchine.GetData().GroupBy(m => m.idxImpianto))
+        var macchine = TA_app.obj.taMacchine.GetData();
+        foreach (var imp in TA_app.obj.taImpianti.GetData())
         {
-            pdf.riga(new[] { 0, 80 }, true, imp.First().codImpianto, imp.First().descrImpianto);
-            foreach (var m in imp)
+            pdf.riga(new[] { 0, 80 }, true, imp.codImpianto, imp.descrizione);
+            foreach (var m in macchine.Where(m => m.idxImpianto == imp.idxImpianto))
                 pdf.riga(new[] { 20, 100, 260, 360 }, false, m.codMacchina, m.nomeMacchina, m.modello, m.matricola);
         }
         renderedBytes = pdf.salva();

@@ -7,6 +7,9 @@ using System.Net.Http.Headers;
 using System.Text;
 using System.Text.RegularExpressions;
 
+// the tests share one site and one database: one at a time
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace GIM.Tests
 {
     /// <summary>
@@ -24,6 +27,8 @@ namespace GIM.Tests
         {
             var handler = new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false };
             client = new HttpClient(handler) { BaseAddress = new Uri(BaseUrl), Timeout = TimeSpan.FromMinutes(3) };
+            // a browser: the site then renders its client-side validators, as users get them
+            client.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Safari/537.36");
             if (windowsUser != null)
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic",
                     Convert.ToBase64String(Encoding.UTF8.GetBytes(windowsUser + ":x")));
@@ -64,17 +69,20 @@ namespace GIM.Tests
                 string tag = m.Value, name = Attr(tag, "name"), type = Attr(tag, "type").ToLower();
                 if (name == "" || type == "submit" || type == "image" || type == "button") continue;
                 if ((type == "checkbox" || type == "radio") && !tag.Contains("checked")) continue;
-                d[name] = WebUtility.HtmlDecode(Attr(tag, "value"));
+                // a box without a value attribute is posted as "on", as a browser does
+                d[name] = type == "checkbox" && !tag.Contains(" value=") ? "on" : WebUtility.HtmlDecode(Attr(tag, "value"));
             }
             foreach (Match m in Regex.Matches(Html, "<select[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
             {
                 var sel = Regex.Match(m.Groups[2].Value, "<option[^>]*selected[^>]*value=\"([^\"]*)\"|<option[^>]*value=\"([^\"]*)\"[^>]*selected");
                 var first = Regex.Match(m.Groups[2].Value, "<option[^>]*value=\"([^\"]*)\"");
+                if (!first.Success) continue; // a list without options is not posted
+                if (!sel.Success && Regex.IsMatch(m.Value, "^<select[^>]*\\smultiple")) continue; // nor a multiple list with nothing selected
                 string v = sel.Success ? sel.Groups[1].Value + sel.Groups[2].Value : first.Groups[1].Value;
                 d[WebUtility.HtmlDecode(m.Groups[1].Value)] = WebUtility.HtmlDecode(v);
             }
             foreach (Match m in Regex.Matches(Html, "<textarea[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
-                d[WebUtility.HtmlDecode(m.Groups[1].Value)] = WebUtility.HtmlDecode(m.Groups[2].Value);
+                d[WebUtility.HtmlDecode(m.Groups[1].Value)] = WebUtility.HtmlDecode(Regex.Replace(m.Groups[2].Value, "^\r?\n", "")); // a browser drops the first newline
             return d;
         }
 

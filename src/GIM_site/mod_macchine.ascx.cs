@@ -59,7 +59,7 @@
             // The ObjectDataSource passes the old key as "Original_" plus the key field name, so
             // with _idxGridView = "idxmacchina" the key read is "Original_idxmacchina".
             int idxM = Convert.ToInt32(e.InputParameters[$"Original_{_idxGridView}"]);
-            if (objIsNotRelated(idxM)) {
+            if (!objIsNotRelated(idxM)) {
                 // Setting Cancel stops the ObjectDataSource from running its own delete for this
                 // request.
                 e.Cancel = true;
@@ -67,7 +67,7 @@
                 ML.setSessionVal(_idxGridView, idxM);
                 setNoDeletableErrorMessage();
             } else {
-                doDelete(); // effettua la delete
+                lblWarning.Visible = false; // la delete la esegue l'ObjectDataSource
             }
         }
 
@@ -84,6 +84,9 @@
         // AGGIORNAMENTO CONTROLLI
         protected override void aggiornaControlliDataGL() {
             base.aggiornaControlliDataGL();
+            // The filter is rebuilt on every request, once view state and posted values are
+            // loaded, since FilterExpression is not restored from view state.
+            updateOdsDaFiltro();
         }
 
         // azioni dopo il bind...
@@ -283,10 +286,6 @@
                 grView.Visible = true;
                 grViewShort.Visible = false;
             }
-
-            // The filter is rebuilt on every request, since FilterExpression is not restored from
-            // view state here.
-            updateOdsDaFiltro();
         }
 
         private void aggiornaAll() {
@@ -341,6 +340,7 @@
             string codObj = ML.confReadString("defaultCodMacc");
             // aggiungo oggetto
             TA_app.obj.taMacchine.Insert(idxImpiantoSel, codObj, ML.confReadString("newMacchina"), ML.confReadString("newModello"), "", DateTime.Now.Year, 0, 0, DateTime.Today, DateTime.Today.AddYears(10));
+            grView.DataBind();
             eh_nuovoValore?.Invoke(this, new EventArgs());
         }
 
@@ -396,6 +396,9 @@
             }
             set {
                 lblImpianto.Text = value.ToString();
+                // The filter takes the new plant now: under Mono a grid bound for the first time
+                // while its filter value changes rebinds itself from inside that binding and fails.
+                ods.FilterParameters.UpdateValues(Context, ods);
                 // Setting the plant also shows or hides the plant filter to match the view mode.
                 aggiornaAll();
             }

@@ -276,37 +276,32 @@ begin
 end
 $$;
 
--- accoda le manutenzioni programmate scadute: per ogni programma con una scadenza non ancora
--- accodata e non futura crea una richiesta (ambito 7, stato 1) per la piu' recente di tali scadenze
--- e la registra come ultima accodata; restituisce il numero di richieste create
+-- accoda le manutenzioni programmate scadute: per ogni programma crea una richiesta (ambito 7,
+-- stato 1) per ogni scadenza non futura non ancora accodata e registra l'ultima accodata;
+-- restituisce il numero di richieste create
 create function sp_accodamtzpro() returns int
 language plpgsql as $$
 declare
     r record;
     k int;
     d date;
-    ultima date;
     n int := 0;
 begin
     for r in select * from mtzprogrammata order by idxintpro for update loop
-        ultima := null;
-        d := fn_prossimascadenza(r.inizio, r.codfrequenza, r.cadenza, r.ultimascadenza);
-        if d is null or d > current_date then
-            continue;
-        end if;
-        -- avanza fino all'ultima scadenza non futura
         k := 0;
-        while fn_scadenza(r.inizio, r.codfrequenza, r.cadenza, k) <= current_date loop
-            ultima := fn_scadenza(r.inizio, r.codfrequenza, r.cadenza, k);
+        loop
+            d := fn_scadenza(r.inizio, r.codfrequenza, r.cadenza, k);
+            exit when d is null or d > current_date;
             k := k + 1;
+            continue when d <= r.ultimascadenza;
+            insert into interventimtz (idxmacchina, idxstato, idxpriorita, idxtipo, idxambito, descrizione,
+                                       richiedente, datarichiesta, isfermo, fermadalle, idxintpro, datascadenza)
+            values (r.idxmacchina, 1, r.idxpriorita, r.idxtipo, 7, r.descrizione,
+                    'Manutenzione programmata', now(), r.isfermo,
+                    case when r.isfermo then d::timestamp end, r.idxintpro, d);
+            update mtzprogrammata set ultimascadenza = d where idxintpro = r.idxintpro;
+            n := n + 1;
         end loop;
-        insert into interventimtz (idxmacchina, idxstato, idxpriorita, idxtipo, idxambito, descrizione,
-                                   richiedente, datarichiesta, isfermo, fermadalle, idxintpro, datascadenza)
-        values (r.idxmacchina, 1, r.idxpriorita, r.idxtipo, 7, r.descrizione,
-                'Manutenzione programmata', now(), r.isfermo,
-                case when r.isfermo then ultima::timestamp end, r.idxintpro, ultima);
-        update mtzprogrammata set ultimascadenza = ultima where idxintpro = r.idxintpro;
-        n := n + 1;
     end loop;
     return n;
 end

@@ -18,13 +18,15 @@ namespace SteamWare {
         }
 
         // prima dell'Init dei controlli: chi non è entrato va al login (ricordando la pagina),
-        // chi è entrato senza autorizzazione va alla pagina di non autorizzato
+        // chi è entrato senza autorizzazione, o senza il permesso della pagina, va alla pagina di non autorizzato
         protected override void OnPreInit(EventArgs e) {
             user_std ut = user_std.UtSn;
+            string pagina = paginaRelativa(this);
             if (!ut.avviato) {
                 ML.setSessionVal("nextPage", Request.RawUrl);
                 Response.Redirect(ResolveUrl("~/login"), true);
-            } else if (!ut.isAuth && !Path.GetFileNameWithoutExtension(paginaRelativa(this)).Equals("unauthorized", StringComparison.OrdinalIgnoreCase)) {
+            } else if ((!ut.isAuth || ut.permessi.Select($"URL = '{pagina.Replace("'", "''")}'").Length == 0)
+                       && !Path.GetFileNameWithoutExtension(pagina).Equals("unauthorized", StringComparison.OrdinalIgnoreCase)) {
                 Response.Redirect(ResolveUrl("~/unauthorized"), true);
             }
             base.OnPreInit(e);

@@ -1,5 +1,5 @@
 // Stand-in for the maker's library SteamWare: typed tables of users and pages (DataLayer_AnagGen),
-// their adapters on PostgreSQL (Npgsql) and DataWrap.DW (vocabulary).
+// their adapters and those of languages and vocabulary on PostgreSQL (Npgsql), DataWrap.DW (vocabulary).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -115,10 +115,47 @@ namespace SteamWare.DataLayer_GimDataTableAdapters {
                 "ORDER BY cognome, nome", modello);
         }
 
+        /// utenti senza il diritto di superutente
+        public DataLayer_AnagGen.UTENTEDataTable getUtentiStd() {
+            return riempi(new DataLayer_AnagGen.UTENTEDataTable(), campi +
+                "WHERE NOT EXISTS (SELECT 1 FROM diritti d WHERE d.username = utente.username AND d.cod_funzione = 'GIM_SU') ORDER BY cognome, nome");
+        }
+
+        /// utenti con il diritto di superutente
+        public DataLayer_AnagGen.UTENTEDataTable getSuperUtenti() {
+            return riempi(new DataLayer_AnagGen.UTENTEDataTable(), campi +
+                "WHERE EXISTS (SELECT 1 FROM diritti d WHERE d.username = utente.username AND d.cod_funzione = 'GIM_SU') ORDER BY cognome, nome");
+        }
+
         /// utente per nome (senza distinzione maiuscole); il dominio conta solo se indicato
         internal DataLayer_AnagGen.UTENTEDataTable getByUtente(string dominio, string username) {
             return riempi(new DataLayer_AnagGen.UTENTEDataTable(), campi +
                 "WHERE lower(username) = lower(@p1) AND (@p0 = '' OR lower(dominio) = lower(@p0))", dominio ?? "", username ?? "");
+        }
+    }
+
+    public class LINGUETableAdapter : taBase {
+        public DataTable GetData() {
+            return riempi(new DataTable("LINGUE"), "SELECT cod_lingua, descrizione FROM lingue ORDER BY cod_lingua");
+        }
+    }
+
+    public class VOCABOLARIOTableAdapter : taBase {
+        const string campi = "SELECT lemma, lingua, traduzione FROM vocabolario ";
+
+        /// lemmi nella lingua dell'utente, filtrati dal testo cercato su lemma o traduzione
+        public DataTable getByRicerca(string valoreCercato) {
+            return riempi(new DataTable("VOCABOLARIO"), campi + "WHERE lingua = @p0 AND (lemma ILIKE @p1 OR traduzione ILIKE @p1) ORDER BY lemma",
+                user_std.UtSn.lingua, "%" + (valoreCercato ?? "").Trim() + "%");
+        }
+
+        /// traduzioni di un lemma in tutte le lingue
+        public DataTable getByLemma(string lemma) {
+            return riempi(new DataTable("VOCABOLARIO"), campi + "WHERE lemma = @p0 ORDER BY lingua", lemma ?? "");
+        }
+
+        public int Update(string traduzione, string Original_lemma, string Original_lingua) {
+            return esegui("UPDATE vocabolario SET traduzione = @p0 WHERE lemma = @p1 AND lingua = @p2", traduzione ?? "", Original_lemma, Original_lingua);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Web.UI.WebControls;
 using SteamWare;
 
@@ -48,6 +49,15 @@ namespace GIM_site.WebUserControls
             // resta in modifica solo se il salvataggio fallisce
             e.KeepInEditMode = e.Exception != null;
             eh_updated?.Invoke(this, new EventArgs());
+        }
+
+        /// <summary>
+        /// Mono rimette come stringhe vuote i campi facoltativi lasciati vuoti: diventano null
+        /// </summary>
+        protected void ods_Updating(object sender, ObjectDataSourceMethodEventArgs e)
+        {
+            foreach (object chiave in new ArrayList(e.InputParameters.Keys))
+                if ("".Equals(e.InputParameters[chiave])) e.InputParameters[chiave] = null;
         }
 
         protected void fvDett_ModeChanging(object sender, FormViewModeEventArgs e)

@@ -43,6 +43,8 @@ namespace GIM_site.WebUserControls
         public virtual void doUpdate()
         {
             grView.SelectedIndex = -1;
+            // righe create prima: sotto Mono un DataBind che le crea ne avvia un secondo annidato
+            var righe = grView.Controls;
             grView.DataBind();
         }
     }

@@ -123,6 +123,8 @@ namespace GIM_site.WebUserControls
                 TA_app.obj.taMovMag.insertQuery(nextIdx, ML.IntSessionObj("numIntMtz_sel"), 1);
                 raiseEvent();
             }
+            // la selezione fa rileggere la griglia: la rilego nella modalità corrente
+            fixOds();
         }
 
         /// <summary>

@@ -1,0 +1,9 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="impianti" MasterPageFile="~/ajaxTitle.Master" %>
+<%@ Register Src="~/mod_impianti.ascx" TagPrefix="uc" TagName="mod_impianti" %>
+<%@ Register Src="~/GIM_site/mod_macchine.ascx" TagPrefix="uc" TagName="mod_macchine" %>
+<%@ Register Src="~/mod_fixCal.ascx" TagPrefix="uc" TagName="mod_fixCal" %>
+<asp:Content ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <uc:mod_fixCal ID="mod_fixCal1" runat="server" />
+    <uc:mod_impianti ID="mod_impianti1" runat="server" />
+    <uc:mod_macchine ID="mod_macchine1" runat="server" Visible="false" />
+</asp:Content>
