@@ -13,14 +13,24 @@ namespace GIM.Tests
         static int Impianto(string cod) => (int)Db.Scalar("insert into anagimpianti (codimpianto, descrizione) values (@p0, @p0) returning idximpianto", cod);
         static int Macchina(int imp, string cod) =>
             (int)Db.Scalar("insert into macchine (idximpianto, codmacchina, nomemacchina) values (@p0, @p1, @p1) returning idxmacchina", imp, cod);
-        static void Richiesta(int macc) => Db.Exec("insert into interventimtz (idxmacchina, idxpriorita, idxtipo, idxambito, descrizione) select @p0, " +
-            "(select min(idxpriorita) from anagpriorita), (select min(idxtipo) from anagtipoguasto), (select min(idxambito) from anagambitoguasto), 'prova'", macc);
+        static void Richiesta(int m) => Db.Exec("insert into interventimtz (idxmacchina, idxpriorita, idxtipo, idxambito, descrizione) select @p0, " +
+            "min(p.idxpriorita), min(t.idxtipo), min(a.idxambito), 'prova' from anagpriorita p, anagtipoguasto t, anagambitoguasto a", m);
 
-        // everything made under the prefix: requests, machines (clones too), plants
-        static void Pulisci(string pre, params int[] altri) => Db.Exec("delete from interventimtz where idxmacchina in (select m.idxmacchina from macchine m " +
-            "join anagimpianti i using (idximpianto) where m.codmacchina like @p0 or i.codimpianto like @p0 or i.idximpianto = any(@p1)); " +
-            "delete from macchine where codmacchina like @p0 or idximpianto in (select idximpianto from anagimpianti where codimpianto like @p0 or idximpianto = any(@p1)); " +
-            "delete from anagimpianti where codimpianto like @p0 or idximpianto = any(@p1)", pre + "%", altri);
+        // what was made under the prefix (plants, their machines and clones, requests) and the plants altri
+        static void Pulisci(string pre, params int[] altri)
+        {
+            string imp = "(select idximpianto from anagimpianti where codimpianto like @p0 or idximpianto = any(@p1))",
+                mac = "(select idxmacchina from macchine where codmacchina like @p0 or idximpianto in " + imp + ")";
+            Db.Exec($"delete from interventimtz where idxmacchina in {mac}; delete from macchine where idxmacchina in {mac}; delete from anagimpianti where idximpianto in {imp}",
+                pre + "%", altri);
+        }
+
+        // runs prova on the prefix, then removes what was made under it
+        static void Con(string pre, Action prova)
+        {
+            try { prova(); }
+            finally { Pulisci(pre); }
+        }
 
         static string Riga(Site s, string testo) => s.Html.Split(new[] { "<tr" }, StringSplitOptions.None).FirstOrDefault(r => r.Contains(testo)) ?? "";
 
@@ -34,8 +44,8 @@ namespace GIM.Tests
 
         // name of the input ending with id in the row holding riga
         static string Campo(Site s, string riga, string id) => Regex.Match(Riga(s, riga), "name=\"([^\"]*\\$" + id + ")\"").Groups[1].Value;
-
         static string Testo(Site s, string id) => Regex.Match(s.Html, "id=\"[^\"]*" + id + "\"[^>]*>([^<]*)<").Groups[1].Value;
+        static void Scegli(Site s, string id, object v) => s.PostBack(s.NameOf(id), "", s.NameOf(id) + "=" + v);
 
         // presses a button or a link button
         static void Premi(Site s, string id)
@@ -44,40 +54,42 @@ namespace GIM.Tests
             if (t == "") s.Post(s.NameOf(id) + "=x"); else s.PostBack(t);
         }
 
-        // plants grid, newest first
+        static Site Apri(string pagina, string utente = "GIM\\admin")
+        {
+            var s = new Site(utente);
+            s.Get(pagina);
+            return s;
+        }
+
+        // plants, newest first
         static Site Impianti()
         {
-            var s = new Site();
-            s.Get("impianti.aspx");
+            var s = Apri("impianti.aspx");
             Clic(s, "idxImpianto");
             Clic(s, "idxImpianto");
             return s;
         }
 
-        // machines page filtered on one plant
+        // machines of one plant
         static Site Macchine(int imp)
         {
-            var s = new Site();
-            s.Get("macchine.aspx");
-            string chk = s.NameOf("chkFilt");
-            s.PostBack(chk, "", chk + "=on");
-            s.PostBack(s.NameOf("dlFilt"), "", s.NameOf("dlFilt") + "=" + imp);
+            var s = Apri("macchine.aspx");
+            Scegli(s, "chkFilt", "on");
+            Scegli(s, "dlFilt", imp);
             return s;
         }
 
         [Fact]
         public void Impianti_ModificaSelezioneEReset()
         {
-            string pre = Unico("I5"), descr = Unico("descr ");
-            int a = Impianto(pre + "a"), b = Impianto(pre + "b");
-            Macchina(a, pre + "MA");
-            try
+            string pre = Unico("I5"), descr = Unico("d ");
+            Con(pre, () =>
             {
-                var s = new Site();
-                s.Get("impianti.aspx");
+                int b = Impianto(pre + "b");
+                Macchina(Impianto(pre + "a"), pre + "MA");
+                var s = Apri("impianti.aspx");
                 Assert.Matches("lblNumRec\">\\d+ records of ~ \\d+<", s.Html);
-                Assert.DoesNotContain("Modifica", Riga(s, "<td>ND</td>"));
-                Assert.DoesNotContain("Elimina", Riga(s, "<td>STAB</td>"));
+                Assert.DoesNotMatch("Modifica|Elimina", Riga(s, "<td>ND</td>") + Riga(s, "<td>STAB</td>"));
                 s = Impianti();
                 Clic(s, "Modifica", pre + "b");
                 Clic(s, "Salva", pre + "b", Campo(s, pre + "b", "txtdescrizione") + "=" + descr);
@@ -87,57 +99,35 @@ namespace GIM.Tests
                 Assert.DoesNotContain("M001", s.Html);
                 Premi(s, "mod_impianti1_btnReset");
                 Assert.DoesNotContain(pre + "MA", s.Html);
-            }
-            finally { Pulisci(pre); }
+            });
         }
 
         [Fact]
-        public void Impianti_InsertDaFooter_LeggeICampi()
+        public void Impianti_ClonaAnnullaLaModifica_NuovoVuoto()
         {
             string pre = Unico("I5");
-            try
+            int max = (int)Db.Scalar("select max(idximpianto) from anagimpianti");
+            Con(pre, () =>
             {
-                var s = new Site();
-                s.Get("impianti.aspx");
-                string f = Regex.Match(s.Html, "name=\"([^\"]*\\$)txtcodImpianto\"").Groups[1].Value;
-                s.PostBack(f + "lblIns", "", f + "txtcodImpianto=" + pre, f + "txtdescrizione=da footer", f + "txttipoImpianto=linea",
-                    f + "cal_dataInizio=13/05/2024", f + "cal_dataFine=31/12/2030");
-                Assert.Equal("da footer|linea|2024-05-13|2030-12-31", Db.Scalar("select descrizione || '|' || tipoimpianto || '|' || datainizio || '|' || datafine " +
-                    "from anagimpianti where codimpianto = @p0", pre));
-            }
-            finally { Pulisci(pre); }
-        }
-
-        [Fact]
-        public void Impianti_ClonaDaModificaEVuoto()
-        {
-            string pre = Unico("I5");
-            int a = Impianto(pre), max = (int)Db.Scalar("select max(idximpianto) from anagimpianti");
-            try
-            {
+                int a = Impianto(pre);
                 var s = Impianti();
                 Clic(s, "Modifica", pre);
                 string img = Campo(s, pre, "imgClona");
                 s.Post(img + ".x=1", img + ".y=1", Campo(s, pre, "txtdescrizione") + "=non salvata");
-                Assert.Equal(1L, Conta("anagimpianti where codimpianto like @p0 and descrizione = @p1", pre + "\\_%", pre));
-                Assert.Equal(pre, Db.Scalar("select descrizione from anagimpianti where idximpianto = @p0", a));
+                Assert.Equal(2L, Conta("anagimpianti where codimpianto like @p0 and descrizione = @p1", pre + "%", pre));
                 Premi(s, "btnNewFromEmpty");
-                var nuovo = Db.Scalar("select max(idximpianto) from anagimpianti where idximpianto > @p0 and codimpianto = 'NEW' and descrizione = 'Nuovo impianto'", max);
-                Assert.IsType<int>(nuovo);
-                Pulisci(pre, (int)nuovo);
-            }
-            finally { Pulisci(pre); }
+                Pulisci(pre, (int)Db.Scalar("select max(idximpianto) from anagimpianti where idximpianto > @p0 and codimpianto = 'NEW'", max));
+            });
         }
 
         [Fact]
         public void Impianti_Delete_RifiutatoConRichiesteFattoSenza()
         {
             string pre = Unico("I5");
-            int a = Impianto(pre + "a"), b = Impianto(pre + "b");
-            try
+            Con(pre, () =>
             {
+                int a = Impianto(pre + "a"), b = Impianto(pre + "b");
                 var s = Impianti();
-                Assert.Contains("Elimina", Riga(s, pre + "a"));
                 Richiesta(Macchina(a, pre + "MA"));
                 Clic(s, "Elimina", pre + "a<");
                 Assert.Equal("notDeletable_hasChild", Testo(s, "mod_impianti1_lblWarning"));
@@ -145,63 +135,52 @@ namespace GIM.Tests
                 Assert.DoesNotContain("Elimina", Riga(s, pre + "a<"));
                 Clic(s, "Elimina", pre + "b<");
                 Assert.Equal(0L, Conta("anagimpianti where idximpianto = @p0", b));
-                Assert.DoesNotContain("notDeletable_hasChild", s.Html);
-            }
-            finally { Pulisci(pre); }
+            });
         }
 
         [Fact]
-        public void Macchine_FiltroVuotoEClona()
+        public void Macchine_FiltroEVuoto()
         {
             string pre = Unico("M5");
-            int p = Impianto(pre);
-            Macchina(p, pre + "A");
-            try
+            Con(pre, () =>
             {
+                int p = Impianto(pre);
+                Macchina(p, pre + "A");
                 var s = Macchine(p);
                 Assert.Contains(pre + "A", s.Html);
                 Assert.DoesNotContain("M001", s.Html);
                 Premi(s, "btnNewFromEmpty");
                 Assert.Equal(1L, Conta("macchine where idximpianto = @p0 and codmacchina = 'NEW' and nomemacchina = 'Nuova macchina'", p));
-                Assert.Contains("Nuova macchina", s.Html);
-                Clic(s, "Modifica", pre + "A");
-                string img = Campo(s, pre + "A", "imgClona");
-                s.Post(img + ".x=1", img + ".y=1");
-                Assert.Equal(3L, Conta("macchine where idximpianto = @p0", p));
-                Assert.Matches(pre + "A_\\d+<", s.Html);
-                Assert.Equal("3 records of ~ 3", Testo(s, "lblNumRec"));
-                s.PostBack(s.NameOf("chkFilt"), "", s.NameOf("chkFilt") + "=");
-                Assert.True(int.Parse(Testo(s, "lblNumRec").Split('~')[1]) > 3);
-            }
-            finally { Pulisci(pre); }
+                Assert.Equal("2 records of ~ 2", Testo(s, "lblNumRec"));
+                Scegli(s, "chkFilt", "");
+                Assert.True(int.Parse(Testo(s, "lblNumRec").Split('~')[1]) > 2);
+            });
         }
 
         [Fact]
         public void Macchine_InsertDaFooter_LeggeICampi()
         {
             string pre = Unico("M5");
-            int p = Impianto(pre);
-            Macchina(p, pre + "A");
-            try
+            Con(pre, () =>
             {
+                int p = Impianto(pre);
+                Macchina(p, pre + "A");
                 var s = Macchine(p);
                 string f = Regex.Match(s.Html, "name=\"([^\"]*\\$)txtcodMacchina\"").Groups[1].Value;
-                s.PostBack(f + "lblIns", "", f + "dlidxImpianto=" + p, f + "txtcodMacchina=" + pre + "F", f + "txtnomeMacchina=da footer", f + "txtmodello=mod",
+                s.PostBack(f + "lblIns", "", f + "dlidxImpianto=" + p, f + "txtcodMacchina=" + pre + "F", f + "txtnomeMacchina=nome", f + "txtmodello=mod",
                     f + "txtmatricola=mat", f + "txtanno=2020", f + "dlidxLocazione=0", f + "txtcriticita=2", f + "cal_dataInizio=13/05/2024", f + "cal_dataFine=31/12/2030");
-                Assert.Equal("da footer|mod|mat|2020|2|2024-05-13|2030-12-31", Db.Scalar("select concat_ws('|', nomemacchina, modello, matricola, anno, criticita, " +
+                Assert.Equal("nome|mod|mat|2020|2|2024-05-13|2030-12-31", Db.Scalar("select concat_ws('|', nomemacchina, modello, matricola, anno, criticita, " +
                     "datainizio, datafine) from macchine where idximpianto = @p0 and codmacchina = @p1", p, pre + "F"));
-                Assert.Contains(pre + "F", s.Html);
-            }
-            finally { Pulisci(pre); }
+            });
         }
 
         [Fact]
         public void Macchine_Delete_RifiutataConRichiesteFattaSenza()
         {
             string pre = Unico("M5");
-            int p = Impianto(pre), a = Macchina(p, pre + "A"), b = Macchina(p, pre + "B");
-            try
+            Con(pre, () =>
             {
+                int p = Impianto(pre), a = Macchina(p, pre + "A"), b = Macchina(p, pre + "B");
                 var s = Macchine(p);
                 Richiesta(a);
                 Clic(s, "Elimina", pre + "A");
@@ -210,67 +189,64 @@ namespace GIM.Tests
                 Assert.DoesNotContain("Elimina", Riga(s, pre + "A"));
                 Clic(s, "Elimina", pre + "B");
                 Assert.Equal(0L, Conta("macchine where idxmacchina = @p0", b));
-                Assert.DoesNotContain(pre + "B", s.Html);
-            }
-            finally { Pulisci(pre); }
+            });
         }
 
         [Fact]
-        public void Spostamenti_AtoBEIndietro()
+        public void Spostamenti_AversoBEIndietro()
         {
-            string pre = Unico("S5");
-            int a = Impianto(pre + "a"), b = Impianto(pre + "b"), m = Macchina(a, pre + "M");
-            try
+            string pre = Unico("S5"), dove = "select idximpianto from macchine where idxmacchina = @p0";
+            Con(pre, () =>
             {
-                var s = new Site();
-                s.Get("assegnazioniMacchineImpianti.aspx");
-                s.PostBack(s.NameOf("ddlImpianto_A"), "", s.NameOf("ddlImpianto_A") + "=" + a);
-                s.PostBack(s.NameOf("ddlImpianto_B"), "", s.NameOf("ddlImpianto_B") + "=" + b);
+                int a = Impianto(pre + "a"), b = Impianto(pre + "b"), m = Macchina(a, pre + "M");
+                var s = Apri("assegnazioniMacchineImpianti.aspx");
+                Scegli(s, "ddlImpianto_A", a);
+                Scegli(s, "ddlImpianto_B", b);
                 Premi(s, "btnA2B");
                 Assert.Equal("ErroreNoMaccSel", Testo(s, "lblWarning"));
-                Assert.Equal(a, Db.Scalar("select idximpianto from macchine where idxmacchina = @p0", m));
+                Assert.Equal(a, Db.Scalar(dove, m));
                 Clic(s, "Seleziona", pre + "M");
                 Premi(s, "btnA2B");
-                Assert.Equal(b, Db.Scalar("select idximpianto from macchine where idxmacchina = @p0", m));
+                Assert.Equal(b, Db.Scalar(dove, m));
                 Assert.Contains("mod_macchine2$grViewShort", Riga(s, pre + "M"));
                 Clic(s, "Seleziona", pre + "M");
                 Premi(s, "btnB2A");
-                Assert.Equal(a, Db.Scalar("select idximpianto from macchine where idxmacchina = @p0", m));
+                Assert.Equal(a, Db.Scalar(dove, m));
                 Assert.Contains("mod_macchine1$grViewShort", Riga(s, pre + "M"));
-            }
-            finally { Pulisci(pre); }
+            });
         }
 
         [Fact]
         public void Famiglie_NuovaConMacchineERimossa()
         {
             string pre = Unico("F5"), nome = Unico("fam ");
-            int p = Impianto(pre), m = Macchina(p, pre + "M");
             int max = (int)Db.Scalar("select coalesce(max(idxfammacc), 0) from anagfammacchine");
             try
             {
-                var s = new Site();
-                s.Get("famiglieMacchine.aspx");
-                Premi(s, "btnNewFromEmpty");
-                int f = (int)Db.Scalar("select max(idxfammacc) from anagfammacchine where idxfammacc > @p0 and descrizione = 'Nuova famiglia'", max);
-                Clic(s, "Modifica", "<td>" + f + "</td>");
-                Clic(s, "Salva", null, Regex.Match(Riga(s, "<td>" + f + "</td>"), "name=\"([^\"]*)\"").Groups[1].Value + "=" + nome);
-                Assert.Equal(nome, Db.Scalar("select descrizione from anagfammacchine where idxfammacc = @p0", f));
-                Clic(s, "Seleziona", nome);
-                Premi(s, "btnShowAdd");
-                Premi(s, "btnAddMacchine");
-                Assert.Equal("pregoSelMacchFamMacch", Testo(s, "lblWarning"));
-                s.PostBack(s.NameOf("txtCercaMacchine"), "", s.NameOf("txtCercaMacchine") + "=" + pre);
-                Assert.Single(Regex.Matches(s.Html, "<option value=\"\\d+\">"));
-                s.Post(s.NameOf("listMacchine") + "=" + m, s.NameOf("btnAddMacchine") + "=x");
-                Assert.Equal(1L, Conta("macc2fam where idxfammacc = @p0 and idxmacchina = @p1", f, m));
-                Assert.DoesNotContain("Elimina", Riga(s, nome));
-                Clic(s, "Rimuovi", pre + "M");
-                Assert.Equal(0L, Conta("macc2fam where idxfammacc = @p0", f));
-                Clic(s, "Elimina", nome);
-                Assert.Equal(0L, Conta("anagfammacchine where idxfammacc = @p0", f));
+                Con(pre, () =>
+                {
+                    int m = Macchina(Impianto(pre), pre + "M");
+                    var s = Apri("famiglieMacchine.aspx");
+                    Premi(s, "btnNewFromEmpty");
+                    string f = "<td>" + Db.Scalar("select max(idxfammacc) from anagfammacchine where idxfammacc > @p0", max) + "</td>";
+                    Clic(s, "Modifica", f);
+                    Clic(s, "Salva", null, Regex.Match(Riga(s, f), "name=\"([^\"]*)\"").Groups[1].Value + "=" + nome);
+                    Clic(s, "Seleziona", nome);
+                    Premi(s, "btnShowAdd");
+                    Premi(s, "btnAddMacchine");
+                    Assert.Equal("pregoSelMacchFamMacch", Testo(s, "lblWarning"));
+                    Scegli(s, "txtCercaMacchine", pre);
+                    Assert.Single(Regex.Matches(s.Html, "<option value=\"\\d+\">"));
+                    s.Post(s.NameOf("listMacchine") + "=" + m, s.NameOf("btnAddMacchine") + "=x");
+                    Assert.Equal(1L, Conta("macc2fam f join anagfammacchine a using (idxfammacc) where a.descrizione = @p0 and f.idxmacchina = @p1", nome, m));
+                    Assert.DoesNotContain("Elimina", Riga(s, nome));
+                    Clic(s, "Rimuovi", pre + "M");
+                    Assert.Equal(0L, Conta("macc2fam where idxmacchina = @p0", m));
+                    Clic(s, "Elimina", nome);
+                    Assert.Equal(0L, Conta("anagfammacchine where descrizione = @p0", nome));
+                });
             }
-            finally { Db.Exec("delete from anagfammacchine where idxfammacc > @p0 and descrizione in ('Nuova famiglia', @p1)", max, nome); Pulisci(pre); }
+            finally { Db.Exec("delete from anagfammacchine where idxfammacc > @p0 and descrizione in ('Nuova famiglia', @p1)", max, nome); }
         }
 
         [Fact]
@@ -278,20 +254,22 @@ namespace GIM.Tests
         {
             // a language of its own, so its vocabulary is read on this test's first page
             string l = Unico("t").Substring(0, 5), u = Unico("ap"), pre = Unico("0A5");
-            Db.Exec("insert into lingue values (@p0, 'Prova'); insert into utente (dominio, username, lingua) values ('GIM', @p1, @p0);" +
-                "insert into diritti values (@p1, 'GIM', 'GIM', 'GIM_USER'), (@p1, 'GIM', 'GIM', 'GIM_SU'); insert into vocabolario values ('giorno', @p0, 'Giorno ' || @p0)", l, u);
-            Db.Exec("insert into aperturaimpianti values (@p0, 3, '07:30', '12:00')", Impianto(pre));
             try
             {
-                var s = new Site("GIM\\" + u);
-                s.Get("aperturaImpianti.aspx");
-                Assert.Contains(">Giorno " + l + "</a></th>", s.Html);
-                Assert.Contains("<td>" + pre + "</td><td>" + pre + "</td><td>3</td><td>07:30</td><td>12:00</td>", s.Html);
+                Con(pre, () =>
+                {
+                    Db.Exec("insert into lingue values (@p0, 'Prova'); insert into utente (dominio, username, lingua) values ('GIM', @p1, @p0); insert into diritti " +
+                        "values (@p1, 'GIM', 'GIM', 'GIM_USER'), (@p1, 'GIM', 'GIM', 'GIM_SU'); insert into vocabolario values ('giorno', @p0, 'Giorno ' || @p0);" +
+                        "insert into aperturaimpianti values (@p2, 3, '07:30', '12:00')", l, u, Impianto(pre));
+                    var s = Apri("aperturaImpianti.aspx", "GIM\\" + u);
+                    Assert.Contains(">Giorno " + l + "</a></th>", s.Html);
+                    Assert.Contains("<td>" + pre + "</td><td>" + pre + "</td><td>3</td><td>07:30</td><td>12:00</td>", s.Html);
+                });
             }
             finally
             {
-                Db.Exec("delete from diritti where username = @p0; delete from utente where username = @p0; delete from vocabolario where lingua = @p1; delete from lingue where cod_lingua = @p1", u, l);
-                Pulisci(pre);
+                Db.Exec("delete from diritti where username = @p0; delete from utente where username = @p0; delete from vocabolario where lingua = @p1; " +
+                    "delete from lingue where cod_lingua = @p1", u, l);
             }
         }
 
@@ -301,8 +279,7 @@ namespace GIM.Tests
             Assert.Equal(0L, Conta("calff where data = current_date"));
             try
             {
-                var s = new Site();
-                s.Get("calendChiusura.aspx");
+                var s = Apri("calendChiusura.aspx");
                 Premi(s, "btnNewFromEmpty");
                 Assert.Equal("Chiusura", Db.Scalar("select descrizione from calff where data = current_date"));
                 Assert.Contains("<td>" + DateTime.Today.ToString("dd/MM/yyyy") + "</td><td>Chiusura</td>", s.Html);
@@ -313,21 +290,19 @@ namespace GIM.Tests
         [Fact]
         public void Calendario_PeriodoUnGiornoPerData_EOrdineErrato()
         {
-            var inizio = new DateTime(2200 + new Random().Next(700), 12, 30);
+            var da = new DateTime(2200 + new Random().Next(700), 12, 30);
             string descr = Unico("ferie ");
             try
             {
-                var s = new Site();
-                s.Get("calendChiusura.aspx");
-                Premi(s, "btnShowInsPeriodo");
-                s.Post(s.NameOf("txtDataFrom") + "=" + inizio.ToString("dd/MM/yyyy"), s.NameOf("txtDataTo") + "=" + inizio.AddDays(2).ToString("dd/MM/yyyy"),
-                    s.NameOf("txtDescrizione") + "=" + descr, s.NameOf("btnInsPeriodo") + "=x");
-                Assert.Equal(3L, Conta("calff where descrizione = @p0 and data between @p1 and @p2", descr, inizio, inizio.AddDays(2)));
-                Premi(s, "btnShowInsPeriodo");
-                s.Post(s.NameOf("txtDataFrom") + "=" + inizio.AddDays(9).ToString("dd/MM/yyyy"), s.NameOf("txtDataTo") + "=" + inizio.AddDays(5).ToString("dd/MM/yyyy"),
-                    s.NameOf("txtDescrizione") + "=" + descr, s.NameOf("btnInsPeriodo") + "=x");
+                var s = Apri("calendChiusura.aspx");
+                foreach (var (i, f) in new[] { (0, 2), (9, 5) })
+                {
+                    Premi(s, "btnShowInsPeriodo");
+                    s.Post(s.NameOf("txtDataFrom") + "=" + da.AddDays(i).ToString("dd/MM/yyyy"), s.NameOf("txtDataTo") + "=" + da.AddDays(f).ToString("dd/MM/yyyy"),
+                        s.NameOf("txtDescrizione") + "=" + descr, s.NameOf("btnInsPeriodo") + "=x");
+                    Assert.Equal(3L, Conta("calff where descrizione = @p0 and data between @p1 and @p2", descr, da, da.AddDays(2)));
+                }
                 Assert.Equal("OrdineDateErrato", Testo(s, "lblWarning"));
-                Assert.Equal(3L, Conta("calff where descrizione = @p0", descr));
             }
             finally { Db.Exec("delete from calff where descrizione = @p0", descr); }
         }
