@@ -123,26 +123,14 @@ namespace GIM_data.DS_applicazioneTableAdapters {
 
     public class AnagLocazioniTableAdapter : TableAdapterBase {
         public AnagLocazioniDataTable GetData() => fill<AnagLocazioniDataTable>("select idxlocazione, codlocazione, descrizione from anaglocazioni order by codlocazione");
-        public int Insert(string codLocazione, string descrizione) =>
-            exec("insert into anaglocazioni (codlocazione, descrizione) values (@p0, @p1)", codLocazione, descrizione);
         public int Update(string codLocazione, string descrizione, int Original_idxLocazione) =>
             exec("update anaglocazioni set codlocazione = @p0, descrizione = @p1 where idxlocazione = @p2", codLocazione, descrizione, Original_idxLocazione);
-        // la locazione 0 (non definita) è il default delle macchine
-        public int Delete(int Original_idxLocazione) =>
-            exec("delete from anaglocazioni where idxlocazione = @p0 and idxlocazione <> 0 and not exists (select 1 from macchine where idxlocazione = @p0)", Original_idxLocazione);
     }
 
     public class AperturaImpiantiTableAdapter : TableAdapterBase {
         const string sel = "select a.idximpianto, a.giorno, a.orainizio, a.orafine, i.codimpianto, i.descrizione as descrimpianto from aperturaimpianti a join anagimpianti i on i.idximpianto = a.idximpianto";
 
         public AperturaImpiantiDataTable GetData() => fill<AperturaImpiantiDataTable>(sel + " order by i.codimpianto, a.giorno");
-        public AperturaImpiantiDataTable getByIdxImpianto(int idxImpianto) => fill<AperturaImpiantiDataTable>(sel + " where a.idximpianto = @p0 order by a.giorno", idxImpianto);
-        public int Insert(int idxImpianto, int giorno, string oraInizio, string oraFine) =>
-            exec("insert into aperturaimpianti (idximpianto, giorno, orainizio, orafine) values (@p0, @p1, @p2, @p3)", idxImpianto, giorno, oraInizio, oraFine);
-        public int Update(string oraInizio, string oraFine, int Original_idxImpianto, int Original_giorno) =>
-            exec("update aperturaimpianti set orainizio = @p0, orafine = @p1 where idximpianto = @p2 and giorno = @p3", oraInizio, oraFine, Original_idxImpianto, Original_giorno);
-        public int Delete(int Original_idxImpianto, int Original_giorno) =>
-            exec("delete from aperturaimpianti where idximpianto = @p0 and giorno = @p1", Original_idxImpianto, Original_giorno);
     }
 
     public class AnagFamMacchineTableAdapter : TableAdapterBase {
@@ -199,15 +187,6 @@ namespace GIM_data.DS_applicazioneTableAdapters {
             fill<SelettoreDataTable>("select value, label, '*'::text as conditio from (values (0, '0', '--'), (1, '1_today', 'oggi'), (2, '2_yesterday', 'ieri'), " +
                 "(3, '3_last_7', 'ultimi 7 giorni'), (4, '4_this_week', 'questa settimana'), (5, '5_last_30', 'ultimi 30 giorni'), (6, '6_this_month', 'questo mese'), " +
                 "(7, '7_last_month', 'mese scorso'), (8, '8_this_year', 'quest''anno'), (9, '9_last_year', 'anno scorso')) p(ord, value, label) order by ord");
-
-        /// <summary>
-        /// Gruppi dei codici articolo (prime 4 lettere del codice).
-        /// </summary>
-        public SelettoreDataTable getSelGruppiItem() =>
-            fill<SelettoreDataTable>("select distinct left(coditem, 4) as value, left(coditem, 4) as label, '*'::text as conditio from anagitems order by 1");
-
-        public SelettoreDataTable getSelItemByGruppo(string gruppo) =>
-            fill<SelettoreDataTable>("select coditem as value, coditem || ' - ' || descrizione as label, left(coditem, 4) as conditio from anagitems where left(coditem, 4) = @p0 order by coditem", gruppo ?? "");
     }
 
     #endregion
@@ -429,12 +408,6 @@ namespace GIM_data.DS_applicazioneTableAdapters {
         public v_intervExpDataTable getByIdx(int numIntMtz) => fill<v_intervExpDataTable>(sel + " where v.numintmtz = @p0", numIntMtz);
 
         /// <summary>
-        /// Richieste fatte nel periodo [inizio, fine).
-        /// </summary>
-        public v_intervExpDataTable getByPeriodo(DateTime inizio, DateTime fine) =>
-            fill<v_intervExpDataTable>(sel + " where v.datarichiesta >= @p0 and v.datarichiesta < @p1 order by v.numintmtz desc", inizio, fine);
-
-        /// <summary>
         /// Richieste del periodo [inizio, fine) che contengono il testo cercato (numero, descrizione, richiedente,
         /// impianto, macchina); con testo vuoto tutte quelle del periodo.
         /// </summary>
@@ -479,12 +452,6 @@ namespace GIM_data.DS_applicazioneTableAdapters {
         public AnagTagsDataTable GetData() => fill<AnagTagsDataTable>(sel + " order by tagcode");
         public AnagTagsDataTable getByKey(string tagCode) => fill<AnagTagsDataTable>(sel + " where tagcode = @p0", tagCode);
 
-        /// <summary>
-        /// Tag non ancora collegati all'articolo.
-        /// </summary>
-        public AnagTagsDataTable getAvailByItem(int idxItem) =>
-            fill<AnagTagsDataTable>(sel + " where tagcode not in (select tagcode from tag2item where idxitem = @p0) order by tagcode", idxItem);
-
         public int Insert(string tagCode, string tagClass, string descrizione) =>
             exec("insert into anagtags (tagcode, tagclass, descrizione) values (@p0, @p1, @p2) on conflict (tagcode) do nothing", tagCode, tagClass ?? "", descrizione ?? "");
         public int Update(string tagCode, string tagClass, string descrizione, string tagCodeOrig, string Original_tagCode) =>
@@ -497,41 +464,28 @@ namespace GIM_data.DS_applicazioneTableAdapters {
         const string sel = "select l.idxitem, l.tagcode, i.coditem, i.descrizione as descritem, t.descrizione as descrtag from tag2item l join anagitems i on i.idxitem = l.idxitem join anagtags t on t.tagcode = l.tagcode";
 
         public Tag2ItemDataTable getByTag(string tagCode) => fill<Tag2ItemDataTable>(sel + " where l.tagcode = @p0 order by i.coditem", tagCode);
-        public Tag2ItemDataTable getByItem(int idxItem) => fill<Tag2ItemDataTable>(sel + " where l.idxitem = @p0 order by l.tagcode", idxItem);
         public int Insert(int idxItem, string tagCode) =>
             exec("insert into tag2item (idxitem, tagcode) values (@p0, @p1) on conflict do nothing", idxItem, tagCode);
-        public int Delete(int Original_idxItem, string Original_tagCode) =>
-            exec("delete from tag2item where idxitem = @p0 and tagcode = @p1", Original_idxItem, Original_tagCode);
     }
 
     public class Tag2MaccTableAdapter : TableAdapterBase {
         const string sel = "select l.tagcode, l.idxmacchina, m.codmacchina, m.nomemacchina, t.descrizione as descrtag from tag2macc l join macchine m on m.idxmacchina = l.idxmacchina join anagtags t on t.tagcode = l.tagcode";
 
         public Tag2MaccDataTable getByTag(string tagCode) => fill<Tag2MaccDataTable>(sel + " where l.tagcode = @p0 order by m.codmacchina", tagCode);
-        public Tag2MaccDataTable getByMacc(int idxMacchina) => fill<Tag2MaccDataTable>(sel + " where l.idxmacchina = @p0 order by l.tagcode", idxMacchina);
         public int Insert(string tagCode, int idxMacchina) =>
             exec("insert into tag2macc (tagcode, idxmacchina) values (@p0, @p1) on conflict do nothing", tagCode, idxMacchina);
-        public int Delete(string Original_tagCode, int Original_idxMacchina) =>
-            exec("delete from tag2macc where tagcode = @p0 and idxmacchina = @p1", Original_tagCode, Original_idxMacchina);
     }
 
     public class AnagItemsTableAdapter : TableAdapterBase {
         const string sel = "select i.idxitem, i.coditem, i.descrizione, i.um, i.costounitario from anagitems i";
 
         public AnagItemsDataTable GetData() => fill<AnagItemsDataTable>(sel + " order by i.coditem");
-        public AnagItemsDataTable getByKey(int idxItem) => fill<AnagItemsDataTable>(sel + " where i.idxitem = @p0", idxItem);
 
         /// <summary>
         /// Articoli assegnati alla macchina: quelli con almeno un tag in comune con essa.
         /// </summary>
         public AnagItemsDataTable getByIdxMacc(int idxMacchina) =>
             fill<AnagItemsDataTable>(sel + " where exists (select 1 from tag2item ti join tag2macc tm on tm.tagcode = ti.tagcode where ti.idxitem = i.idxitem and tm.idxmacchina = @p0) order by i.coditem", idxMacchina);
-
-        public int Insert(string codItem, string descrizione, string um, decimal costoUnitario) =>
-            exec("insert into anagitems (coditem, descrizione, um, costounitario) values (@p0, @p1, @p2, @p3)", codItem, descrizione ?? "", um ?? "NR", costoUnitario);
-        public int Update(string codItem, string descrizione, string um, decimal costoUnitario, int Original_idxItem) =>
-            exec("update anagitems set coditem = @p0, descrizione = @p1, um = @p2, costounitario = @p3 where idxitem = @p4", codItem, descrizione ?? "", um ?? "NR", costoUnitario, Original_idxItem);
-        public int Delete(int Original_idxItem) => exec("delete from anagitems where idxitem = @p0", Original_idxItem);
     }
 
     public class MovMagTableAdapter : TableAdapterBase {
