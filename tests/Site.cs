@@ -51,7 +51,9 @@ namespace GIM.Tests
                 form[f.Substring(0, i)] = f.Substring(i + 1);
             }
             string action = WebUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
-            return Keep(client.PostAsync(new Uri(Url, action), new FormUrlEncodedContent(form)).Result);
+            // encoded here: FormUrlEncodedContent refuses values over 64K (a large view state)
+            string body = string.Join("&", form.Select(kv => WebUtility.UrlEncode(kv.Key) + "=" + WebUtility.UrlEncode(kv.Value)));
+            return Keep(client.PostAsync(new Uri(Url, action), new StringContent(body, Encoding.UTF8, "application/x-www-form-urlencoded")).Result);
         }
 
         /// <summary>a postback raised by a control, as __doPostBack does</summary>
