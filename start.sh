@@ -30,11 +30,13 @@ for d in gim gim_test; do
     db -d $d -f "$ROOT/stubs/SteamWare/SteamWare_schema.sql" >/dev/null
     db -d $d -f "$ROOT/stubs/SteamWare/SteamWare_seed.sql" >/dev/null
 done
-# the app's scripts above the recorded version
-act=$(db -d gim -c "select coalesce(max(versione), -1) from app_versione" 2>/dev/null || echo -1)
-for f in $(ls "$ROOT"/src/sql/GIM_*.sql | sort); do
-    n=$((10#$(basename "$f" .sql | sed 's/GIM_//')))
-    if [ "$n" -gt "$act" ]; then echo "applying $(basename "$f")"; db -d gim -f "$f" >/dev/null; fi
+# the app's scripts above the recorded version, in both databases
+for d in gim gim_test; do
+    act=$(db -d $d -c "select coalesce(max(versione), -1) from app_versione" 2>/dev/null || echo -1)
+    for f in $(ls "$ROOT"/src/sql/GIM_*.sql | sort); do
+        n=$((10#$(basename "$f" .sql | sed 's/GIM_//')))
+        if [ "$n" -gt "$act" ]; then echo "applying $(basename "$f") to $d"; db -d $d -f "$f" >/dev/null; fi
+    done
 done
 
 # build when needed

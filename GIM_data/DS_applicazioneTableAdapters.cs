@@ -100,6 +100,13 @@ namespace GIM_data.DS_applicazioneTableAdapters {
         public v_macchineDataTable getByIdx(int idxMacchina) => fill<v_macchineDataTable>(sel + " where idxmacchina = @p0", idxMacchina);
         public v_macchineDataTable getByIdxImpianto(int idxImpianto) => fill<v_macchineDataTable>(sel + " where idximpianto = @p0 order by codmacchina", idxImpianto);
 
+        /// <summary>
+        /// Macchine scelte dall'utente per l'analisi (filtri salvati di impianti e macchine).
+        /// </summary>
+        public v_macchineDataTable getByUtente(string userNameAD) =>
+            fill<v_macchineDataTable>(sel + " where idxmacchina in (select idxmacchina from filtmac where usernamead = @p0)" +
+                " and idximpianto in (select idximpianto from filtimp where usernamead = @p0) order by codmacchina", userNameAD);
+
         public int Insert(int idxImpianto, string codMacchina, string nomeMacchina, string modello, string matricola, int anno, int idxLocazione, int criticita, DateTime dataInizio, DateTime dataFine) =>
             exec("insert into macchine (idximpianto, codmacchina, nomemacchina, modello, matricola, anno, idxlocazione, criticita, datainizio, datafine) values (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9)",
                 idxImpianto, codMacchina, nomeMacchina, modello ?? "", matricola ?? "", anno, idxLocazione, criticita, dataInizio, dataFine);

@@ -181,6 +181,8 @@ public partial class mod_elencoMtzProg : SteamWare.ApplicationUserControl {
             hlExportExcel.Text = traduci("hlExportExcel");
             hlExportExcel.NavigateUrl = "~/ExcelExportMtzPrev.aspx";
             modoInsertMtzPrg = false;
+            // Mono: come in mod_elencoRichieste, controlli figli creati prima del primo DataBind
+            grView.Controls.Clear();
             doUpdate();
         }
         base.OnInit(e);

@@ -49,7 +49,8 @@
     <SelectParameters>
         <asp:SessionParameter Name="inizio" SessionField="_inizio" Type="DateTime" />
         <asp:SessionParameter Name="fine" SessionField="_fine" Type="DateTime" />
-        <asp:ControlParameter Name="valoreCercato" ControlID="hfValoreCercato" PropertyName="Value" Type="String" ConvertEmptyStringToNull="false" />
+        <%-- dalla sessione: il campo nascosto ripubblica la parola vecchia dopo una ricerca vuota --%>
+        <asp:SessionParameter Name="valoreCercato" SessionField="valoreCercato" Type="String" DefaultValue="" ConvertEmptyStringToNull="false" />
     </SelectParameters>
     <FilterParameters>
         <asp:SessionParameter Name="idxTipo" SessionField="idxTipo_filt" Type="Int32" DefaultValue="0" />

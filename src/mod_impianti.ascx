@@ -1,8 +1,10 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="mod_impianti" %>
 <div>
+    <% if (isWritable()) { %>
     <asp:LinkButton ID="btnNew" runat="server" Text="Nuovo" OnClick="btnNew_Click" CausesValidation="false" />
     | <asp:LinkButton ID="btnNewFromEmpty" runat="server" Text="Nuovo vuoto" OnClick="btnNewFromEmpty_Click" CausesValidation="false" />
-    | <asp:LinkButton ID="btnReset" runat="server" Text="Reset" OnClick="btnReset_Click" CausesValidation="false" />
+    | <% } %>
+    <asp:LinkButton ID="btnReset" runat="server" Text="Reset" OnClick="btnReset_Click" CausesValidation="false" />
     <asp:Label ID="lblNumRec" runat="server" />
     <asp:Label ID="lblWarning" runat="server" CssClass="warning" Visible="false" />
 </div>
@@ -22,7 +24,7 @@
                 <asp:ImageButton ID="imgClona" runat="server" CommandName="Update" ImageUrl="~/images/clona.png" AlternateText="Clona" OnClick="imgClona_Click" CausesValidation="false" />
             </EditItemTemplate>
             <FooterTemplate>
-                <asp:LinkButton ID="lblIns" runat="server" Text="Inserisci" OnClick="lblIns_click" CausesValidation="false" />
+                <asp:LinkButton ID="lblIns" runat="server" Text="Inserisci" OnClick="lblIns_click" CausesValidation="false" Visible='<%# isWritable() %>' />
                 <asp:LinkButton ID="lblCanc" runat="server" Text="Annulla" OnClick="lblCanc_click" CausesValidation="false" />
             </FooterTemplate>
         </asp:TemplateField>

@@ -30,10 +30,12 @@ public class reportExporter
             pdf.titolo("MTBF / MTTR", sottotitolo);
             double oreTot = (periodo.fine - periodo.inizio).TotalHours;
             pdf.riga(new[] { 0, 80, 250, 310, 410 }, true, "Macchina", "Descrizione", "Guasti", "MTBF (h)", "MTTR (h)");
-            foreach (var macc in righe.GroupBy(r => r.idxMacchina))
+            // ogni macchina scelta dall'utente, anche senza guasti nel periodo
+            foreach (var macc in TA_app.obj.taMacchine.getByUtente(username))
             {
-                var calc = calcolaMtbfMttr(macc.Select(r => Tuple.Create(r.fermaDalle, r.fineLavori)), oreTot);
-                pdf.riga(new[] { 0, 80, 250, 310, 410 }, false, macc.First().codMacchina, macc.First().nomeMacchina, calc.Item1.ToString(),
+                var guasti = righe.Where(r => r.idxMacchina == macc.idxMacchina);
+                var calc = calcolaMtbfMttr(guasti.Select(r => Tuple.Create(r.fermaDalle, r.fineLavori)), oreTot);
+                pdf.riga(new[] { 0, 80, 250, 310, 410 }, false, macc.codMacchina, macc.nomeMacchina, calc.Item1.ToString(),
                     calc.Item2.ToString("0.0"), calc.Item3.ToString("0.0"));
             }
         }

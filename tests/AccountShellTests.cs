@@ -46,8 +46,9 @@ namespace GIM.Tests
             Assert.EndsWith("/unauthorized", s.Url.AbsolutePath);
             Forza(s, "admin");
             Assert.EndsWith("/vocabolario.aspx", s.Url.AbsolutePath);
+            s.Get("GIM_site/AnagTags.aspx");
             Clic(s, "btnLogOut", "Esci");
-            Assert.EndsWith("/forceUser.aspx", s.Url.AbsolutePath);
+            Assert.Equal("/forceUser.aspx", s.Url.AbsolutePath);
         }
 
         [Fact]
@@ -202,10 +203,10 @@ namespace GIM.Tests
                 Clic(s, "Mod_lemmiVocab1", "Edit", l);
                 Clic(s, "Mod_lemmiVocab1", "Update", null, Regex.Match(s.Html, "name=\"([^\"]*lemmiVocab1[^\"]*)\" title=\"traduzione\"").Groups[1].Value + "=Voc " + l);
                 Assert.Equal(1L, Conta(voc + " and traduzione = 'Voc ' || lingua", l));
+                s.Get("help.aspx");
                 s.Get("vocabolario.aspx");
                 Assert.Equal("Voc " + l, Testo(s, "lblTitolo"));
-                // updateVoc reads the vocabulary again and returns to the previous page
-                s.Get("help.aspx");
+                // updateVoc reads the vocabulary again and returns to the page it was opened from
                 Db.Exec("update vocabolario set traduzione = 'Nuovo' where lingua = @p0", l);
                 s.Get("updateVoc.aspx");
                 Assert.EndsWith("/vocabolario.aspx", s.Url.AbsolutePath);

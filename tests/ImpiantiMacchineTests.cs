@@ -103,6 +103,18 @@ namespace GIM.Tests
         }
 
         [Fact]
+        public void UtenteSemplice_SenzaInserimento()
+        {
+            foreach (string pagina in new[] { "impianti.aspx", "macchine.aspx" })
+            {
+                var s = Apri(pagina, "GIM\\utente");
+                Assert.Contains("btnReset", s.Html);
+                Assert.DoesNotContain("btnNew", s.Html);
+                Assert.DoesNotContain("lblIns", s.Html);
+            }
+        }
+
+        [Fact]
         public void Impianti_ClonaAnnullaLaModifica_NuovoVuoto()
         {
             string pre = Unico("I5");

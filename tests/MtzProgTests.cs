@@ -181,6 +181,10 @@ namespace GIM.Tests
             Programma(m2, Oggi.AddDays(-3), d2, "S", 1, 1, 1);
             var s = Pagina(imp);
             Filtro(s, F + "mod_filtroTipo$", 2);
+            // opened again with the filters held in session
+            s.Get("mtzProg.aspx");
+            Assert.Contains(">" + d1 + "<", s.Html);
+            Assert.DoesNotContain(d2, s.Html);
 
             s.Get("ExcelExportMtzPrev.aspx");
             Assert.Contains("filename=SchemaInterventi.xls", s.Response.Content.Headers.GetValues("content-disposition").First());

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
+using System.Text;
 using System.Text.RegularExpressions;
 using GIM_data.DS_applicazioneTableAdapters;
 using Xunit;
@@ -195,6 +197,33 @@ namespace GIM.Tests
             var righe = new v_intervExpTableAdapter().getReport(user, g, g.AddDays(1), false, true);
             var r = reportExporter.calcolaMtbfMttr(righe.Select(x => Tuple.Create(x.fermaDalle, x.fineLavori)), 24);
             Assert.Equal(Tuple.Create(2, 10.5, 1.5), r);
+        }
+
+        // the texts drawn on the pages of a PDF (its deflated content streams), joined by |
+        static string Testi(byte[] pdf)
+        {
+            var latin1 = Encoding.GetEncoding(28591);
+            string testi = "";
+            foreach (Match m in Regex.Matches(latin1.GetString(pdf), "<</Length (\\d+)/Filter/FlateDecode>>\\s*stream\r?\n"))
+                using (var z = new StreamReader(new DeflateStream(new MemoryStream(pdf, m.Index + m.Length + 2, int.Parse(m.Groups[1].Value) - 2), CompressionMode.Decompress), latin1))
+                    testi += string.Join("|", Regex.Matches(z.ReadToEnd(), "\\((.*?)\\) Tj").Cast<Match>().Select(t => t.Groups[1].Value));
+            return testi;
+        }
+
+        [Fact]
+        public void MtbfMttrPdf_ListsEveryChosenMachine()
+        {
+            string user = Unico("u");
+            int imp = Impianto(), m1 = Macchina(imp), m2 = Macchina(imp);
+            DateTime g = new DateTime(2025, 3, 1);
+            Richiesta(m1, 3, g.AddHours(8), g.AddHours(8), g.AddHours(10));
+            Filtra(user, new[] { 3 }, imp, m1, m2);
+            var s = new Site();
+            s.Get("ExportPdf.aspx?tipo=2&inizio=2025-03-01&fine=2025-03-02&mtzPrev=true&onlyMacchFerm=false&username=" + user);
+            string testi = Testi(s.Response.Content.ReadAsByteArrayAsync().Result);
+            // code (cut to its column), name, failures, MTBF, MTTR
+            Assert.Contains("|Report|1|22,0|2,0", testi);
+            Assert.Contains("|Report|0|24,0|0,0", testi);
         }
 
         [Fact]

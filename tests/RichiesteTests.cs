@@ -104,6 +104,12 @@ namespace GIM.Tests
 
             s.PostBack(E + "mod_periodoAnalisi1$DropDownList1", "", E + "mod_periodoAnalisi1$DropDownList1=9_last_year");
             Assert.Empty(Numeri(s));
+
+            // after an emptied search the next change lists without the old word
+            int altra = Richiesta(Macchina(Impianto()), Unico("Altra"));
+            s.Post("ctl00$Mod_ricercaGenerica1$txtCerca=", "ctl00$Mod_ricercaGenerica1$btnCerca=x");
+            s.PostBack(E + "mod_periodoAnalisi1$DropDownList1", "", E + "mod_periodoAnalisi1$DropDownList1=6_this_month");
+            Assert.Equal(new[] { altra, num }, Numeri(s).Take(2));
         }
 
         [Fact]
@@ -165,6 +171,14 @@ namespace GIM.Tests
             Assert.Equal($"3|{tok} rivista|3|0000", Campi(num, "idxpriorita, descrizione, idxstato, matroperatore"));
             Assert.Contains("<td>" + tok + " rivista</td>", s.Html);
             Assert.DoesNotContain(W + "btnUpdate", s.Html);
+            // the full form's own cancel shows the request read-only; a wrong date keeps the form in edit
+            s.Post(M + "btnEditFull=x");
+            s.Post(W + "btnAnnulla=x");
+            Assert.Contains("<td>" + tok + " rivista</td>", s.Html);
+            s.Post(M + "btnEditFull=x");
+            s.Post(W + "txtDataRichiesta=31/02/2026 10:00:00", W + "txtDescrizione=" + tok + " errata", W + "btnUpdate=x");
+            Assert.Contains("value=\"" + tok + " errata\"", s.Html);
+            Assert.Equal(tok + " rivista", Campi(num, "descrizione"));
 
             s.Post(M + "btnCompilaMtz=x");
             Assert.Contains("confirm(", s.Html);

@@ -41,6 +41,11 @@ namespace GIM.Tests
             string html = site.Get("help.aspx");
             Assert.EndsWith("/help.aspx", site.Url.AbsolutePath);
             Assert.Contains("help/it/index.html", html);
+            // a plain page too (not a UserPage)
+            site = new Site("GIM\\utente");
+            site.Get("report_impianti.aspx");
+            Assert.EndsWith("/report_impianti.aspx", site.Url.AbsolutePath);
+            Assert.Contains("Elenco impianti e macchine", site.Html);
         }
     }
 }

@@ -4,9 +4,11 @@
     <uc:mod_filtro ID="mod_filtroImpianti" runat="server" txtMostraSoloSelez="Filtra per impianto" txtMostraTutti="Filtra per impianto" />
     <asp:Label ID="lblImpianto" runat="server" Text="1" CssClass="hidden" />
     <% if (mostraColonna) { %>
+    <% if (isWritable()) { %>
     <asp:LinkButton ID="btnNew" runat="server" Text="Nuovo" OnClick="btnNew_Click" CausesValidation="false" />
     | <asp:LinkButton ID="btnNewFromEmpty" runat="server" Text="Nuovo vuoto" OnClick="btnNewFromEmpty_Click" CausesValidation="false" />
-    | <asp:LinkButton ID="btnReset" runat="server" Text="Reset" OnClick="btnReset_Click" CausesValidation="false" />
+    | <% } %>
+    <asp:LinkButton ID="btnReset" runat="server" Text="Reset" OnClick="btnReset_Click" CausesValidation="false" />
     <% } else { %>
     <asp:LinkButton ID="btnResetShort" runat="server" Text="Reset" OnClick="btnResetShort_Click" CausesValidation="false" />
     <% } %>
@@ -29,7 +31,7 @@
                 <asp:ImageButton ID="imgClona" runat="server" CommandName="Update" ImageUrl="~/images/clona.png" AlternateText="Clona" OnClick="imgClona_Click" CausesValidation="false" />
             </EditItemTemplate>
             <FooterTemplate>
-                <asp:LinkButton ID="lblIns" runat="server" Text="Inserisci" OnClick="lblIns_click" CausesValidation="false" />
+                <asp:LinkButton ID="lblIns" runat="server" Text="Inserisci" OnClick="lblIns_click" CausesValidation="false" Visible='<%# isWritable() %>' />
                 <asp:LinkButton ID="lblCanc" runat="server" Text="Annulla" OnClick="lblCanc_click" CausesValidation="false" />
             </FooterTemplate>
         </asp:TemplateField>

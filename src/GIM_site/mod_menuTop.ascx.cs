@@ -53,7 +53,7 @@
         // logout utente
         protected void btnLogOut_Click(object sender, EventArgs e) {
             Session.Abandon();
-            Response.Redirect("forceUser.aspx");
+            Response.Redirect("~/forceUser.aspx");
         }
 
         // update dati
@@ -158,6 +158,6 @@
 
         // click user cliccabile -> messo in localizzazione
         protected void lblUser_Click(object sender, EventArgs e) {
-            Response.Redirect("./chLang.aspx");
+            Response.Redirect("~/chLang.aspx");
         }
     }

@@ -1,7 +1,10 @@
 // Stand-in for the maker's library SteamWare: base classes of pages (UserPage, keeps unsigned
-// users out) and user controls (UserControl, ApplicationUserControl).
+// users out), the module that signs in for plain pages too and records the pages visited
+// (moduloAccesso), and user controls (UserControl, ApplicationUserControl).
 using System;
 using System.IO;
+using System.Linq;
+using System.Web;
 using System.Web.UI;
 using SteamWare.memLayer;
 
@@ -23,8 +26,7 @@ namespace SteamWare {
             user_std ut = user_std.UtSn;
             string pagina = paginaRelativa(this);
             if (!ut.avviato) {
-                ML.setSessionVal("nextPage", Request.RawUrl);
-                Response.Redirect(ResolveUrl("~/login"), true);
+                alLogin(this);
             } else if ((!ut.isAuth || ut.permessi.Select($"URL = '{pagina.Replace("'", "''")}'").Length == 0)
                        && !Path.GetFileNameWithoutExtension(pagina).Equals("unauthorized", StringComparison.OrdinalIgnoreCase)) {
                 Response.Redirect(ResolveUrl("~/unauthorized"), true);
@@ -32,17 +34,42 @@ namespace SteamWare {
             base.OnPreInit(e);
         }
 
-        protected override void OnLoad(EventArgs e) {
-            if (!IsPostBack && user_std.pagCorrente != Request.RawUrl) {
-                user_std.pagPrecedente = user_std.pagCorrente;
-                user_std.pagCorrente = Request.RawUrl;
-            }
-            base.OnLoad(e);
+        /// chi non è entrato va al login, che poi lo rimanda alla pagina ricordata
+        internal static void alLogin(Page pagina) {
+            ML.setSessionVal("nextPage", pagina.Request.RawUrl);
+            pagina.Response.Redirect(pagina.ResolveUrl("~/login"), true);
         }
 
         public string traduci(object lemma) {
             return user_std.UtSn.Traduci(Convert.ToString(lemma));
         }
+    }
+
+    /// Per ogni pagina, anche quelle semplici (System.Web.UI.Page): chi non è entrato va al login come
+    /// per le UserPage (non dalle pagine d'ingresso: login, login forzato, registrazione); prima del Load registra la pagina corrente e la
+    /// precedente; raggiunta la pagina ricordata per il login, la dimentica
+    public class moduloAccesso : IHttpModule {
+        static readonly string[] pagineIngresso = { "~/login.aspx", "~/forceUser.aspx", "~/autoEnroll.aspx" };
+
+        public void Init(HttpApplication app) {
+            app.PreRequestHandlerExecute += (s, e) => {
+                if (!(app.Context.Handler is Page pagina)) return;
+                if (!(pagina is UserPage)) pagina.PreInit += (o, a) => {
+                    if (!user_std.UtSn.avviato && !pagineIngresso.Contains(UserPage.paginaRelativa(pagina), StringComparer.OrdinalIgnoreCase))
+                        UserPage.alLogin(pagina);
+                };
+                pagina.PreLoad += (o, a) => {
+                    string url = pagina.Request.RawUrl;
+                    if (ML.StringSessionObj("nextPage") == url) ML.emptySessionVal("nextPage");
+                    if (!pagina.IsPostBack && user_std.pagCorrente != url) {
+                        user_std.pagPrecedente = user_std.pagCorrente;
+                        user_std.pagCorrente = url;
+                    }
+                };
+            };
+        }
+
+        public void Dispose() { }
     }
 
     /// Page_Load è collegato per nome (AutoEventWireup): gira una volta sola, anche quando la

@@ -16,7 +16,7 @@ namespace GIM_site.WebUserControls
         protected HyperLink hlConsRic;
 
         /// <summary>
-        /// sollevato dopo il salvataggio
+        /// sollevato dopo il salvataggio riuscito o l'annullamento: la pagina torna alla sola lettura
         /// </summary>
         public event EventHandler eh_updated;
 
@@ -46,8 +46,13 @@ namespace GIM_site.WebUserControls
 
         protected void fvDett_ItemUpdated(object sender, FormViewUpdatedEventArgs e)
         {
-            // resta in modifica solo se il salvataggio fallisce
-            e.KeepInEditMode = e.Exception != null;
+            // se il salvataggio fallisce (es. una data errata) resta in modifica con i valori scritti
+            if (e.Exception != null)
+            {
+                e.ExceptionHandled = true;
+                e.KeepInEditMode = true;
+                return;
+            }
             eh_updated?.Invoke(this, new EventArgs());
         }
 
@@ -62,7 +67,9 @@ namespace GIM_site.WebUserControls
 
         protected void fvDett_ModeChanging(object sender, FormViewModeEventArgs e)
         {
-            if (e.CancelingEdit) fvDett.ChangeMode(FormViewMode.ReadOnly);
+            if (!e.CancelingEdit) return;
+            fvDett.ChangeMode(FormViewMode.ReadOnly);
+            eh_updated?.Invoke(this, new EventArgs());
         }
     }
 
