@@ -69,9 +69,6 @@ namespace GIM_data {
             public int idxImpianto { get => get<int>("idxImpianto"); set => set("idxImpianto", value); }
             public string codImpianto { get => get<string>("codImpianto"); set => set("codImpianto", value); }
             public string descrizione { get => get<string>("descrizione"); set => set("descrizione", value); }
-            public string tipoImpianto { get => get<string>("tipoImpianto"); set => set("tipoImpianto", value); }
-            public DateTime dataInizio { get => get<DateTime>("dataInizio"); set => set("dataInizio", value); }
-            public DateTime dataFine { get => get<DateTime>("dataFine"); set => set("dataFine", value); }
         }
 
         public class v_macchineDataTable : TabellaBase<v_macchineRow> {
@@ -88,14 +85,6 @@ namespace GIM_data {
             public string nomeMacchina { get => get<string>("nomeMacchina"); set => set("nomeMacchina", value); }
             public string modello { get => get<string>("modello"); set => set("modello", value); }
             public string matricola { get => get<string>("matricola"); set => set("matricola", value); }
-            public int anno { get => get<int>("anno"); set => set("anno", value); }
-            public int idxLocazione { get => get<int>("idxLocazione"); set => set("idxLocazione", value); }
-            public int criticita { get => get<int>("criticita"); set => set("criticita", value); }
-            public DateTime dataInizio { get => get<DateTime>("dataInizio"); set => set("dataInizio", value); }
-            public DateTime dataFine { get => get<DateTime>("dataFine"); set => set("dataFine", value); }
-            public string codImpianto { get => get<string>("codImpianto"); set => set("codImpianto", value); }
-            public string descrImpianto { get => get<string>("descrImpianto"); set => set("descrImpianto", value); }
-            public string descrLocazione { get => get<string>("descrLocazione"); set => set("descrLocazione", value); }
         }
 
         public class AnagLocazioniDataTable : TabellaBase<AnagLocazioniRow> {
@@ -104,9 +93,6 @@ namespace GIM_data {
         }
         public class AnagLocazioniRow : RigaBase {
             internal AnagLocazioniRow(DataRowBuilder b) : base(b) { }
-            public int idxLocazione { get => get<int>("idxLocazione"); set => set("idxLocazione", value); }
-            public string codLocazione { get => get<string>("codLocazione"); set => set("codLocazione", value); }
-            public string descrizione { get => get<string>("descrizione"); set => set("descrizione", value); }
         }
 
         public class AperturaImpiantiDataTable : TabellaBase<AperturaImpiantiRow> {
@@ -115,12 +101,6 @@ namespace GIM_data {
         }
         public class AperturaImpiantiRow : RigaBase {
             internal AperturaImpiantiRow(DataRowBuilder b) : base(b) { }
-            public int idxImpianto { get => get<int>("idxImpianto"); set => set("idxImpianto", value); }
-            public int giorno { get => get<int>("giorno"); set => set("giorno", value); }
-            public string oraInizio { get => get<string>("oraInizio"); set => set("oraInizio", value); }
-            public string oraFine { get => get<string>("oraFine"); set => set("oraFine", value); }
-            public string codImpianto { get => get<string>("codImpianto"); set => set("codImpianto", value); }
-            public string descrImpianto { get => get<string>("descrImpianto"); set => set("descrImpianto", value); }
         }
 
         public class AnagFamMacchineDataTable : TabellaBase<AnagFamMacchineRow> {
@@ -129,8 +109,6 @@ namespace GIM_data {
         }
         public class AnagFamMacchineRow : RigaBase {
             internal AnagFamMacchineRow(DataRowBuilder b) : base(b) { }
-            public int idxFamMacc { get => get<int>("idxFamMacc"); set => set("idxFamMacc", value); }
-            public string descrizione { get => get<string>("descrizione"); set => set("descrizione", value); }
         }
 
         public class Macc2FamDataTable : TabellaBase<Macc2FamRow> {
@@ -139,10 +117,6 @@ namespace GIM_data {
         }
         public class Macc2FamRow : RigaBase {
             internal Macc2FamRow(DataRowBuilder b) : base(b) { }
-            public int idxMacchina { get => get<int>("idxMacchina"); set => set("idxMacchina", value); }
-            public int idxFamMacc { get => get<int>("idxFamMacc"); set => set("idxFamMacc", value); }
-            public string codMacchina { get => get<string>("codMacchina"); set => set("codMacchina", value); }
-            public string nomeMacchina { get => get<string>("nomeMacchina"); set => set("nomeMacchina", value); }
         }
 
         #endregion
@@ -155,8 +129,6 @@ namespace GIM_data {
         }
         public class AnagStatiRow : RigaBase {
             internal AnagStatiRow(DataRowBuilder b) : base(b) { }
-            public int idxStato { get => get<int>("idxStato"); set => set("idxStato", value); }
-            public string descrizione { get => get<string>("descrizione"); set => set("descrizione", value); }
             public string stile { get => get<string>("stile"); set => set("stile", value); }
         }
 
@@ -166,8 +138,6 @@ namespace GIM_data {
         }
         public class AnagPrioritaRow : RigaBase {
             internal AnagPrioritaRow(DataRowBuilder b) : base(b) { }
-            public int idxPriorita { get => get<int>("idxPriorita"); set => set("idxPriorita", value); }
-            public string descrizione { get => get<string>("descrizione"); set => set("descrizione", value); }
             public string stile { get => get<string>("stile"); set => set("stile", value); }
         }
 
@@ -177,8 +147,6 @@ namespace GIM_data {
         }
         public class AnagTipoGuastoRow : RigaBase {
             internal AnagTipoGuastoRow(DataRowBuilder b) : base(b) { }
-            public int idxTipo { get => get<int>("idxTipo"); set => set("idxTipo", value); }
-            public string descrizione { get => get<string>("descrizione"); set => set("descrizione", value); }
         }
 
         public class AnagAmbitoGuastoDataTable : TabellaBase<AnagAmbitoGuastoRow> {
@@ -187,8 +155,6 @@ namespace GIM_data {
         }
         public class AnagAmbitoGuastoRow : RigaBase {
             internal AnagAmbitoGuastoRow(DataRowBuilder b) : base(b) { }
-            public int idxAmbito { get => get<int>("idxAmbito"); set => set("idxAmbito", value); }
-            public string descrizione { get => get<string>("descrizione"); set => set("descrizione", value); }
         }
 
         public class AnagrOperMtzDataTable : TabellaBase<AnagrOperMtzRow> {
@@ -197,9 +163,6 @@ namespace GIM_data {
         }
         public class AnagrOperMtzRow : RigaBase {
             internal AnagrOperMtzRow(DataRowBuilder b) : base(b) { }
-            public string matricola { get => get<string>("matricola"); set => set("matricola", value); }
-            public string cognome { get => get<string>("cognome"); set => set("cognome", value); }
-            public string nome { get => get<string>("nome"); set => set("nome", value); }
         }
 
         public class AnagCausaliDataTable : TabellaBase<AnagCausaliRow> {
@@ -208,10 +171,6 @@ namespace GIM_data {
         }
         public class AnagCausaliRow : RigaBase {
             internal AnagCausaliRow(DataRowBuilder b) : base(b) { }
-            public int idxCausale { get => get<int>("idxCausale"); set => set("idxCausale", value); }
-            public int idxFamMacc { get => get<int>("idxFamMacc"); set => set("idxFamMacc", value); }
-            public string descrizione { get => get<string>("descrizione"); set => set("descrizione", value); }
-            public bool attivo { get => get<bool>("attivo"); set => set("attivo", value); }
         }
 
         public class CalFFDataTable : TabellaBase<CalFFRow> {
@@ -219,8 +178,6 @@ namespace GIM_data {
         }
         public class CalFFRow : RigaBase {
             internal CalFFRow(DataRowBuilder b) : base(b) { }
-            public DateTime data { get => get<DateTime>("data"); set => set("data", value); }
-            public string descrizione { get => get<string>("descrizione"); set => set("descrizione", value); }
         }
 
         public class AnagTipoRisorsaDataTable : TabellaBase<AnagTipoRisorsaRow> {
@@ -229,11 +186,6 @@ namespace GIM_data {
         }
         public class AnagTipoRisorsaRow : RigaBase {
             internal AnagTipoRisorsaRow(DataRowBuilder b) : base(b) { }
-            public int idxTipoRisorsa { get => get<int>("idxTipoRisorsa"); set => set("idxTipoRisorsa", value); }
-            public string codTipoRisorsa { get => get<string>("codTipoRisorsa"); set => set("codTipoRisorsa", value); }
-            public string um { get => get<string>("um"); set => set("um", value); }
-            public string descrizione { get => get<string>("descrizione"); set => set("descrizione", value); }
-            public string valuta { get => get<string>("valuta"); set => set("valuta", value); }
         }
 
         /// <summary>
@@ -244,9 +196,6 @@ namespace GIM_data {
         }
         public class SelettoreRow : RigaBase {
             internal SelettoreRow(DataRowBuilder b) : base(b) { }
-            public string value { get => get<string>("value"); set => set("value", value); }
-            public string label { get => get<string>("label"); set => set("label", value); }
-            public string conditio { get => get<string>("conditio"); set => set("conditio", value); }
         }
 
         #endregion
@@ -259,10 +208,6 @@ namespace GIM_data {
         }
         public class AnagFrequenzeRow : RigaBase {
             internal AnagFrequenzeRow(DataRowBuilder b) : base(b) { }
-            public string codFrequenza { get => get<string>("codFrequenza"); set => set("codFrequenza", value); }
-            public string descrizione { get => get<string>("descrizione"); set => set("descrizione", value); }
-            public int numGiorni { get => get<int>("numGiorni"); set => set("numGiorni", value); }
-            public int numMesi { get => get<int>("numMesi"); set => set("numMesi", value); }
         }
 
         public class MtzProgrammataDataTable : TabellaBase<MtzProgrammataRow> {
@@ -273,7 +218,6 @@ namespace GIM_data {
         public class MtzProgrammataRow : RigaBase {
             internal MtzProgrammataRow(DataRowBuilder b) : base(b) { }
             public int idxIntPro { get => get<int>("idxIntPro"); set => set("idxIntPro", value); }
-            public int idxMacchina { get => get<int>("idxMacchina"); set => set("idxMacchina", value); }
             public DateTime inizio { get => get<DateTime>("inizio"); set => set("inizio", value); }
             public string codFrequenza { get => get<string>("codFrequenza"); set => set("codFrequenza", value); }
             public int cadenza { get => get<int>("cadenza"); set => set("cadenza", value); }
@@ -281,7 +225,6 @@ namespace GIM_data {
             public int idxPriorita { get => get<int>("idxPriorita"); set => set("idxPriorita", value); }
             public bool isFermo { get => get<bool>("isFermo"); set => set("isFermo", value); }
             public int idxTipo { get => get<int>("idxTipo"); set => set("idxTipo", value); }
-            public DateTime? ultimaScadenza { get => get<DateTime?>("ultimaScadenza"); set => set("ultimaScadenza", value); }
         }
 
         public class v_mtzProgExpDataTable : TabellaBase<v_mtzProgExpRow> {
@@ -294,24 +237,6 @@ namespace GIM_data {
         public class v_mtzProgExpRow : RigaBase {
             internal v_mtzProgExpRow(DataRowBuilder b) : base(b) { }
             public int idxIntPro { get => get<int>("idxIntPro"); set => set("idxIntPro", value); }
-            public int idxMacchina { get => get<int>("idxMacchina"); set => set("idxMacchina", value); }
-            public string codMacchina { get => get<string>("codMacchina"); set => set("codMacchina", value); }
-            public string nomeMacchina { get => get<string>("nomeMacchina"); set => set("nomeMacchina", value); }
-            public int idxImpianto { get => get<int>("idxImpianto"); set => set("idxImpianto", value); }
-            public string codImpianto { get => get<string>("codImpianto"); set => set("codImpianto", value); }
-            public string descrImpianto { get => get<string>("descrImpianto"); set => set("descrImpianto", value); }
-            public DateTime inizio { get => get<DateTime>("inizio"); set => set("inizio", value); }
-            public string codFrequenza { get => get<string>("codFrequenza"); set => set("codFrequenza", value); }
-            public string descrFrequenza { get => get<string>("descrFrequenza"); set => set("descrFrequenza", value); }
-            public int cadenza { get => get<int>("cadenza"); set => set("cadenza", value); }
-            public string descrizione { get => get<string>("descrizione"); set => set("descrizione", value); }
-            public int idxPriorita { get => get<int>("idxPriorita"); set => set("idxPriorita", value); }
-            public string descrPriorita { get => get<string>("descrPriorita"); set => set("descrPriorita", value); }
-            public bool isFermo { get => get<bool>("isFermo"); set => set("isFermo", value); }
-            public int idxTipo { get => get<int>("idxTipo"); set => set("idxTipo", value); }
-            public string descrTipo { get => get<string>("descrTipo"); set => set("descrTipo", value); }
-            public DateTime? ultimaScadenza { get => get<DateTime?>("ultimaScadenza"); set => set("ultimaScadenza", value); }
-            public DateTime? prossimaScadenza { get => get<DateTime?>("prossimaScadenza"); set => set("prossimaScadenza", value); }
         }
 
         public class v_mtzProPendingDataTable : TabellaBase<v_mtzProPendingRow> {
@@ -323,24 +248,6 @@ namespace GIM_data {
         }
         public class v_mtzProPendingRow : RigaBase {
             internal v_mtzProPendingRow(DataRowBuilder b) : base(b) { }
-            public int numIntMtz { get => get<int>("numIntMtz"); set => set("numIntMtz", value); }
-            public int idxIntPro { get => get<int>("idxIntPro"); set => set("idxIntPro", value); }
-            public DateTime? dataScadenza { get => get<DateTime?>("dataScadenza"); set => set("dataScadenza", value); }
-            public DateTime dataRichiesta { get => get<DateTime>("dataRichiesta"); set => set("dataRichiesta", value); }
-            public int idxStato { get => get<int>("idxStato"); set => set("idxStato", value); }
-            public string descrStato { get => get<string>("descrStato"); set => set("descrStato", value); }
-            public int idxImpianto { get => get<int>("idxImpianto"); set => set("idxImpianto", value); }
-            public string codImpianto { get => get<string>("codImpianto"); set => set("codImpianto", value); }
-            public string nomeImpianto { get => get<string>("nomeImpianto"); set => set("nomeImpianto", value); }
-            public int idxMacchina { get => get<int>("idxMacchina"); set => set("idxMacchina", value); }
-            public string codMacchina { get => get<string>("codMacchina"); set => set("codMacchina", value); }
-            public string nomeMacchina { get => get<string>("nomeMacchina"); set => set("nomeMacchina", value); }
-            public string descrizione { get => get<string>("descrizione"); set => set("descrizione", value); }
-            public int idxPriorita { get => get<int>("idxPriorita"); set => set("idxPriorita", value); }
-            public string descrPriorita { get => get<string>("descrPriorita"); set => set("descrPriorita", value); }
-            public int idxTipo { get => get<int>("idxTipo"); set => set("idxTipo", value); }
-            public string descrTipo { get => get<string>("descrTipo"); set => set("descrTipo", value); }
-            public bool isFermo { get => get<bool>("isFermo"); set => set("isFermo", value); }
         }
 
         #endregion
@@ -356,25 +263,8 @@ namespace GIM_data {
         }
         public class InterventiMtzRow : RigaBase {
             internal InterventiMtzRow(DataRowBuilder b) : base(b) { }
-            public int numIntMtz { get => get<int>("numIntMtz"); set => set("numIntMtz", value); }
             public int idxMacchina { get => get<int>("idxMacchina"); set => set("idxMacchina", value); }
             public int idxStato { get => get<int>("idxStato"); set => set("idxStato", value); }
-            public int idxPriorita { get => get<int>("idxPriorita"); set => set("idxPriorita", value); }
-            public int idxTipo { get => get<int>("idxTipo"); set => set("idxTipo", value); }
-            public int idxAmbito { get => get<int>("idxAmbito"); set => set("idxAmbito", value); }
-            public int? idxCausale { get => get<int?>("idxCausale"); set => set("idxCausale", value); }
-            public string descrizione { get => get<string>("descrizione"); set => set("descrizione", value); }
-            public string richiedente { get => get<string>("richiedente"); set => set("richiedente", value); }
-            public DateTime dataRichiesta { get => get<DateTime>("dataRichiesta"); set => set("dataRichiesta", value); }
-            public bool isFermo { get => get<bool>("isFermo"); set => set("isFermo", value); }
-            public DateTime? fermaDalle { get => get<DateTime?>("fermaDalle"); set => set("fermaDalle", value); }
-            public string matrOperatore { get => get<string>("matrOperatore"); set => set("matrOperatore", value); }
-            public DateTime? dataPresaInCarico { get => get<DateTime?>("dataPresaInCarico"); set => set("dataPresaInCarico", value); }
-            public DateTime? inizioLavori { get => get<DateTime?>("inizioLavori"); set => set("inizioLavori", value); }
-            public DateTime? fineLavori { get => get<DateTime?>("fineLavori"); set => set("fineLavori", value); }
-            public string lavoroEseguito { get => get<string>("lavoroEseguito"); set => set("lavoroEseguito", value); }
-            public int? idxIntPro { get => get<int?>("idxIntPro"); set => set("idxIntPro", value); }
-            public DateTime? dataScadenza { get => get<DateTime?>("dataScadenza"); set => set("dataScadenza", value); }
         }
 
         public class v_intervExpDataTable : TabellaBase<v_intervExpRow> {
@@ -393,33 +283,20 @@ namespace GIM_data {
             public int idxMacchina { get => get<int>("idxMacchina"); set => set("idxMacchina", value); }
             public string codMacchina { get => get<string>("codMacchina"); set => set("codMacchina", value); }
             public string nomeMacchina { get => get<string>("nomeMacchina"); set => set("nomeMacchina", value); }
-            public int idxImpianto { get => get<int>("idxImpianto"); set => set("idxImpianto", value); }
             public string codImpianto { get => get<string>("codImpianto"); set => set("codImpianto", value); }
             public string descrImpianto { get => get<string>("descrImpianto"); set => set("descrImpianto", value); }
-            public int idxStato { get => get<int>("idxStato"); set => set("idxStato", value); }
             public string descrStato { get => get<string>("descrStato"); set => set("descrStato", value); }
-            public int idxPriorita { get => get<int>("idxPriorita"); set => set("idxPriorita", value); }
             public string descrPriorita { get => get<string>("descrPriorita"); set => set("descrPriorita", value); }
-            public int idxTipo { get => get<int>("idxTipo"); set => set("idxTipo", value); }
             public string descrTipo { get => get<string>("descrTipo"); set => set("descrTipo", value); }
-            public int idxAmbito { get => get<int>("idxAmbito"); set => set("idxAmbito", value); }
             public string descrAmbito { get => get<string>("descrAmbito"); set => set("descrAmbito", value); }
-            public int? idxCausale { get => get<int?>("idxCausale"); set => set("idxCausale", value); }
-            public string descrCausale { get => get<string>("descrCausale"); set => set("descrCausale", value); }
             public string descrizione { get => get<string>("descrizione"); set => set("descrizione", value); }
             public string richiedente { get => get<string>("richiedente"); set => set("richiedente", value); }
             public DateTime dataRichiesta { get => get<DateTime>("dataRichiesta"); set => set("dataRichiesta", value); }
             public bool isFermo { get => get<bool>("isFermo"); set => set("isFermo", value); }
             public DateTime? fermaDalle { get => get<DateTime?>("fermaDalle"); set => set("fermaDalle", value); }
-            public string matrOperatore { get => get<string>("matrOperatore"); set => set("matrOperatore", value); }
             public string operatore { get => get<string>("operatore"); set => set("operatore", value); }
-            public DateTime? dataPresaInCarico { get => get<DateTime?>("dataPresaInCarico"); set => set("dataPresaInCarico", value); }
-            public DateTime? inizioLavori { get => get<DateTime?>("inizioLavori"); set => set("inizioLavori", value); }
             public DateTime? fineLavori { get => get<DateTime?>("fineLavori"); set => set("fineLavori", value); }
             public string lavoroEseguito { get => get<string>("lavoroEseguito"); set => set("lavoroEseguito", value); }
-            public int? idxIntPro { get => get<int?>("idxIntPro"); set => set("idxIntPro", value); }
-            public bool isMtzProg { get => get<bool>("isMtzProg"); set => set("isMtzProg", value); }
-            public DateTime? dataScadenza { get => get<DateTime?>("dataScadenza"); set => set("dataScadenza", value); }
         }
 
         /// <summary>
@@ -435,10 +312,6 @@ namespace GIM_data {
         }
         public class v_allDataRow : RigaBase {
             internal v_allDataRow(DataRowBuilder b) : base(b) { }
-            public int numIntMtz { get => get<int>("numIntMtz"); set => set("numIntMtz", value); }
-            public DateTime dataRichiesta { get => get<DateTime>("dataRichiesta"); set => set("dataRichiesta", value); }
-            public decimal? oreLavoro { get => get<decimal?>("oreLavoro"); set => set("oreLavoro", value); }
-            public decimal? oreFermo { get => get<decimal?>("oreFermo"); set => set("oreFermo", value); }
         }
 
         #endregion
@@ -451,23 +324,14 @@ namespace GIM_data {
         }
         public class AnagTagsRow : RigaBase {
             internal AnagTagsRow(DataRowBuilder b) : base(b) { }
-            public string tagCode { get => get<string>("tagCode"); set => set("tagCode", value); }
-            public string tagClass { get => get<string>("tagClass"); set => set("tagClass", value); }
-            public string descrizione { get => get<string>("descrizione"); set => set("descrizione", value); }
-            public string tagCodeOrig { get => get<string>("tagCodeOrig"); set => set("tagCodeOrig", value); }
         }
 
         public class AnagItemsDataTable : TabellaBase<AnagItemsRow> {
             public AnagItemsDataTable() : base("AnagItems", b => new AnagItemsRow(b),
-                "idxItem", I, "codItem", S, "descrizione", S, "um", S, "costoUnitario", N) { }
+                "idxItem", I, "codItem", S, "descrizione", S, "um", S) { }
         }
         public class AnagItemsRow : RigaBase {
             internal AnagItemsRow(DataRowBuilder b) : base(b) { }
-            public int idxItem { get => get<int>("idxItem"); set => set("idxItem", value); }
-            public string codItem { get => get<string>("codItem"); set => set("codItem", value); }
-            public string descrizione { get => get<string>("descrizione"); set => set("descrizione", value); }
-            public string um { get => get<string>("um"); set => set("um", value); }
-            public decimal costoUnitario { get => get<decimal>("costoUnitario"); set => set("costoUnitario", value); }
         }
 
         public class Tag2ItemDataTable : TabellaBase<Tag2ItemRow> {
@@ -476,11 +340,6 @@ namespace GIM_data {
         }
         public class Tag2ItemRow : RigaBase {
             internal Tag2ItemRow(DataRowBuilder b) : base(b) { }
-            public int idxItem { get => get<int>("idxItem"); set => set("idxItem", value); }
-            public string tagCode { get => get<string>("tagCode"); set => set("tagCode", value); }
-            public string codItem { get => get<string>("codItem"); set => set("codItem", value); }
-            public string descrItem { get => get<string>("descrItem"); set => set("descrItem", value); }
-            public string descrTag { get => get<string>("descrTag"); set => set("descrTag", value); }
         }
 
         public class Tag2MaccDataTable : TabellaBase<Tag2MaccRow> {
@@ -489,11 +348,6 @@ namespace GIM_data {
         }
         public class Tag2MaccRow : RigaBase {
             internal Tag2MaccRow(DataRowBuilder b) : base(b) { }
-            public string tagCode { get => get<string>("tagCode"); set => set("tagCode", value); }
-            public int idxMacchina { get => get<int>("idxMacchina"); set => set("idxMacchina", value); }
-            public string codMacchina { get => get<string>("codMacchina"); set => set("codMacchina", value); }
-            public string nomeMacchina { get => get<string>("nomeMacchina"); set => set("nomeMacchina", value); }
-            public string descrTag { get => get<string>("descrTag"); set => set("descrTag", value); }
         }
 
         public class MovMagDataTable : TabellaBase<MovMagRow> {
@@ -502,14 +356,6 @@ namespace GIM_data {
         }
         public class MovMagRow : RigaBase {
             internal MovMagRow(DataRowBuilder b) : base(b) { }
-            public int idxMovMag { get => get<int>("idxMovMag"); set => set("idxMovMag", value); }
-            public int idxItem { get => get<int>("idxItem"); set => set("idxItem", value); }
-            public int numIntMtz { get => get<int>("numIntMtz"); set => set("numIntMtz", value); }
-            public decimal qty { get => get<decimal>("qty"); set => set("qty", value); }
-            public DateTime dataMov { get => get<DateTime>("dataMov"); set => set("dataMov", value); }
-            public string codItem { get => get<string>("codItem"); set => set("codItem", value); }
-            public string descrItem { get => get<string>("descrItem"); set => set("descrItem", value); }
-            public string um { get => get<string>("um"); set => set("um", value); }
         }
 
         #endregion

@@ -73,7 +73,6 @@ namespace GIM_data.DS_applicazioneTableAdapters {
         const string sel = "select idximpianto, codimpianto, descrizione, tipoimpianto, datainizio, datafine from anagimpianti";
 
         public AnagImpiantiDataTable GetData() => fill<AnagImpiantiDataTable>(sel + " order by idximpianto");
-        public AnagImpiantiDataTable getByIdx(int idxImpianto) => fill<AnagImpiantiDataTable>(sel + " where idximpianto = @p0", idxImpianto);
 
         public int Insert(string codImpianto, string descrizione, string tipoImpianto, DateTime dataInizio, DateTime dataFine) =>
             exec("insert into anagimpianti (codimpianto, descrizione, tipoimpianto, datainizio, datafine) values (@p0, @p1, @p2, @p3, @p4)",
@@ -97,7 +96,6 @@ namespace GIM_data.DS_applicazioneTableAdapters {
         const string sel = "select * from v_macchine";
 
         public v_macchineDataTable GetData() => fill<v_macchineDataTable>(sel + " order by codmacchina");
-        public v_macchineDataTable getByIdx(int idxMacchina) => fill<v_macchineDataTable>(sel + " where idxmacchina = @p0", idxMacchina);
         public v_macchineDataTable getByIdxImpianto(int idxImpianto) => fill<v_macchineDataTable>(sel + " where idximpianto = @p0 order by codmacchina", idxImpianto);
 
         /// <summary>
@@ -215,7 +213,6 @@ namespace GIM_data.DS_applicazioneTableAdapters {
             exec("insert into anagpriorita (idxpriorita, descrizione, stile) values (@p0, @p1, @p2)", idxPriorita, descrizione, stile);
         public int Update(int idxPriorita, string descrizione, string stile, int Original_idxPriorita) =>
             exec("update anagpriorita set idxpriorita = @p0, descrizione = @p1, stile = @p2 where idxpriorita = @p3", idxPriorita, descrizione, stile, Original_idxPriorita);
-        public int Delete(int Original_idxPriorita) => exec("delete from anagpriorita where idxpriorita = @p0", Original_idxPriorita);
     }
 
     public class AnagTipoGuastoTableAdapter : TableAdapterBase {
@@ -223,7 +220,6 @@ namespace GIM_data.DS_applicazioneTableAdapters {
         public int Insert(string descrizione) => exec("insert into anagtipoguasto (descrizione) values (@p0)", descrizione);
         public int Update(string descrizione, int Original_idxTipo) =>
             exec("update anagtipoguasto set descrizione = @p0 where idxtipo = @p1", descrizione, Original_idxTipo);
-        public int Delete(int Original_idxTipo) => exec("delete from anagtipoguasto where idxtipo = @p0", Original_idxTipo);
     }
 
     public class AnagAmbitoGuastoTableAdapter : TableAdapterBase {
@@ -231,8 +227,6 @@ namespace GIM_data.DS_applicazioneTableAdapters {
         public int Insert(string descrizione) => exec("insert into anagambitoguasto (descrizione) values (@p0)", descrizione);
         public int Update(string descrizione, int Original_idxAmbito) =>
             exec("update anagambitoguasto set descrizione = @p0 where idxambito = @p1", descrizione, Original_idxAmbito);
-        // l'ambito 7 (manutenzione programmata) è usato dal codice: non si cancella
-        public int Delete(int Original_idxAmbito) => exec("delete from anagambitoguasto where idxambito = @p0 and idxambito <> 7", Original_idxAmbito);
     }
 
     public class AnagrOperMtzTableAdapter : TableAdapterBase {
@@ -241,7 +235,6 @@ namespace GIM_data.DS_applicazioneTableAdapters {
             exec("insert into anagropermtz (matricola, cognome, nome) values (@p0, @p1, @p2) on conflict (matricola) do nothing", matricola, cognome, nome);
         public int Update(string matricola, string cognome, string nome, string Original_matricola) =>
             exec("update anagropermtz set matricola = @p0, cognome = @p1, nome = @p2 where matricola = @p3", matricola, cognome, nome, Original_matricola);
-        public int Delete(string Original_matricola) => exec("delete from anagropermtz where matricola = @p0", Original_matricola);
     }
 
     public class AnagCausaliTableAdapter : TableAdapterBase {
@@ -260,8 +253,6 @@ namespace GIM_data.DS_applicazioneTableAdapters {
         // un giorno già presente prende la nuova descrizione
         public int Insert(DateTime data, string descrizione) =>
             exec("insert into calff (data, descrizione) values (@p0::date, @p1) on conflict (data) do update set descrizione = excluded.descrizione", data, descrizione ?? "");
-        public int Update(DateTime data, string descrizione, DateTime Original_data) =>
-            exec("update calff set data = @p0::date, descrizione = @p1 where data = @p2::date", data, descrizione ?? "", Original_data);
         public int Delete(DateTime Original_data) => exec("delete from calff where data = @p0::date", Original_data);
     }
 
@@ -274,7 +265,6 @@ namespace GIM_data.DS_applicazioneTableAdapters {
         public int Update(string codTipoRisorsa, string um, string descrizione, string valuta, int Original_idxTipoRisorsa) =>
             exec("update anagtiporisorsa set codtiporisorsa = @p0, um = @p1, descrizione = @p2, valuta = @p3 where idxtiporisorsa = @p4",
                 codTipoRisorsa, um, descrizione, valuta, Original_idxTipoRisorsa);
-        public int Delete(int Original_idxTipoRisorsa) => exec("delete from anagtiporisorsa where idxtiporisorsa = @p0", Original_idxTipoRisorsa);
     }
 
     /// <summary>
@@ -318,7 +308,6 @@ namespace GIM_data.DS_applicazioneTableAdapters {
     public class MtzProgrammataTableAdapter : TableAdapterBase {
         const string sel = "select idxintpro, idxmacchina, inizio, codfrequenza, cadenza, descrizione, idxpriorita, isfermo, idxtipo, ultimascadenza from mtzprogrammata";
 
-        public MtzProgrammataDataTable GetData() => fill<MtzProgrammataDataTable>(sel + " order by idxintpro");
         public MtzProgrammataDataTable getByKey(int idxIntPro) => fill<MtzProgrammataDataTable>(sel + " where idxintpro = @p0", idxIntPro);
 
         public int insertQuery(int idxMacchina, DateTime inizio, string codFrequenza, int cadenza, string descrizione, int idxPriorita, bool isFermo, int idxTipo) =>
@@ -328,15 +317,6 @@ namespace GIM_data.DS_applicazioneTableAdapters {
         public int updateQuery(int idxIntPro, DateTime inizio, string codFrequenza, int cadenza, string descrizione, int idxPriorita, bool isFermo, int idxTipo) =>
             exec("update mtzprogrammata set inizio = @p1::date, codfrequenza = @p2, cadenza = @p3, descrizione = @p4, idxpriorita = @p5, isfermo = @p6, idxtipo = @p7 where idxintpro = @p0",
                 idxIntPro, inizio, codFrequenza, cadenza, descrizione, idxPriorita, isFermo, idxTipo);
-
-        public int Insert(int idxMacchina, DateTime inizio, string codFrequenza, int cadenza, string descrizione, int idxPriorita, bool isFermo, int idxTipo) =>
-            insertQuery(idxMacchina, inizio, codFrequenza, cadenza, descrizione, idxPriorita, isFermo, idxTipo);
-
-        public int Update(int idxMacchina, DateTime inizio, string codFrequenza, int cadenza, string descrizione, int idxPriorita, bool isFermo, int idxTipo, int Original_idxIntPro) =>
-            exec("update mtzprogrammata set idxmacchina = @p0, inizio = @p1::date, codfrequenza = @p2, cadenza = @p3, descrizione = @p4, idxpriorita = @p5, isfermo = @p6, idxtipo = @p7 where idxintpro = @p8",
-                idxMacchina, inizio, codFrequenza, cadenza, descrizione, idxPriorita, isFermo, idxTipo, Original_idxIntPro);
-
-        public int Delete(int Original_idxIntPro) => exec("delete from mtzprogrammata where idxintpro = @p0", Original_idxIntPro);
 
         /// <summary>
         /// Accoda le manutenzioni programmate scadute come richieste (ambito 7); restituisce quante ne ha create.
@@ -360,7 +340,6 @@ namespace GIM_data.DS_applicazioneTableAdapters {
     public class InterventiMtzTableAdapter : TableAdapterBase {
         const string sel = "select r.numintmtz, r.idxmacchina, r.idxstato, r.idxpriorita, r.idxtipo, r.idxambito, r.idxcausale, r.descrizione, r.richiedente, r.datarichiesta, r.isfermo, r.fermadalle, r.matroperatore, r.datapresaincarico, r.iniziolavori, r.finelavori, r.lavoroeseguito, r.idxintpro, r.datascadenza from interventimtz r";
 
-        public InterventiMtzDataTable GetData() => fill<InterventiMtzDataTable>(sel + " order by r.numintmtz desc");
         public InterventiMtzDataTable getByIdx(int numIntMtz) => fill<InterventiMtzDataTable>(sel + " where r.numintmtz = @p0", numIntMtz);
         public InterventiMtzDataTable getByIdxMacchina(int idxMacchina) => fill<InterventiMtzDataTable>(sel + " where r.idxmacchina = @p0 order by r.numintmtz desc", idxMacchina);
         public InterventiMtzDataTable getByIdxImpianto(int idxImpianto) =>
@@ -383,8 +362,6 @@ namespace GIM_data.DS_applicazioneTableAdapters {
                  "datarichiesta = @p8, isfermo = @p9, fermadalle = @p10, matroperatore = @p11, iniziolavori = @p12, finelavori = @p13, lavoroeseguito = @p14 where numintmtz = @p15",
                 idxMacchina, idxStato, idxPriorita, idxTipo, idxAmbito, idxCausale, descrizione, richiedente ?? "", dataRichiesta, isFermo, fermaDalle,
                 nullSeVuoto(matrOperatore), inizioLavori, fineLavori, lavoroEseguito, Original_numIntMtz);
-
-        public int Delete(int Original_numIntMtz) => exec("delete from interventimtz where numintmtz = @p0", Original_numIntMtz);
 
         /// <summary>
         /// Dettaglio di una richiesta con le sue descrizioni (riga di v_intervExp), per i moduli di dettaglio.
@@ -411,7 +388,6 @@ namespace GIM_data.DS_applicazioneTableAdapters {
     public class v_intervExpTableAdapter : TableAdapterBase {
         const string sel = "select * from v_intervexp v";
 
-        public v_intervExpDataTable GetData() => fill<v_intervExpDataTable>(sel + " order by v.numintmtz desc");
         public v_intervExpDataTable getByIdx(int numIntMtz) => fill<v_intervExpDataTable>(sel + " where v.numintmtz = @p0", numIntMtz);
 
         /// <summary>
@@ -484,7 +460,7 @@ namespace GIM_data.DS_applicazioneTableAdapters {
     }
 
     public class AnagItemsTableAdapter : TableAdapterBase {
-        const string sel = "select i.idxitem, i.coditem, i.descrizione, i.um, i.costounitario from anagitems i";
+        const string sel = "select i.idxitem, i.coditem, i.descrizione, i.um from anagitems i";
 
         public AnagItemsDataTable GetData() => fill<AnagItemsDataTable>(sel + " order by i.coditem");
 

@@ -25,7 +25,6 @@
             <asp:SessionParameter Name="cerca" SessionField="valoreCercato" DefaultValue="" ConvertEmptyStringToNull="false" />
             <asp:SessionParameter Name="idxTipo" SessionField="idxTipo_filt" DefaultValue="0" />
             <asp:SessionParameter Name="idxMacchina" SessionField="idxMacchina_filt" DefaultValue="0" />
-            <asp:SessionParameter Name="idxImpianto" SessionField="idxImpianto_filt" DefaultValue="0" />
         </FilterParameters>
     </asp:ObjectDataSource>
 </form>

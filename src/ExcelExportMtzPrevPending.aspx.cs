@@ -84,10 +84,6 @@ public class ExcelExportMtzPrevPending : System.Web.UI.Page
         {
             this.ods.FilterExpression += " AND (idxMacchina = {2})";
         }
-        if (ML.isInSessionObject("idxImpianto_filt"))
-        {
-            this.ods.FilterExpression += " AND (idxImpianto = {3})";
-        }
     }
 
    

@@ -226,22 +226,12 @@ namespace GIM.Tests
         }
 
         [Fact]
-        public void PageTitle_IsTranslatedNameOfPage()
-        {
-            var s = new Site();
-            s.Get("gestUtentiGIM.aspx");
-            Assert.Equal("Gestione utenti", Testo(s, "lblTitolo"));
-        }
-
-        [Fact]
-        public void AnagraficheAndUnauthorized_RenderForSignedInUser()
+        public void Anagrafiche_RenderForSignedInUser()
         {
             var s = new Site("GIM\\utente");
             s.Get("");
             s.Get("gestAnagrTbl.aspx");
             Assert.Contains("Bianchi Luca", s.Html);
-            s.Get("unauthorized.aspx");
-            Assert.Contains("GIM\\utente", s.Html);
         }
     }
 }

@@ -128,7 +128,9 @@ namespace GIM.Tests
                 s.Post(img + ".x=1", img + ".y=1", Campo(s, pre, "txtdescrizione") + "=non salvata");
                 Assert.Equal(2L, Conta("anagimpianti where codimpianto like @p0 and descrizione = @p1", pre + "%", pre));
                 Premi(s, "btnNewFromEmpty");
-                Pulisci(pre, (int)Db.Scalar("select max(idximpianto) from anagimpianti where idximpianto > @p0 and codimpianto = 'NEW'", max));
+                int nuovo = (int)Db.Scalar("select max(idximpianto) from anagimpianti where idximpianto > @p0 and codimpianto = 'NEW' and descrizione = 'Nuovo impianto'", max);
+                Assert.Contains("<td>" + nuovo + "</td>", s.Html);
+                Pulisci(pre, nuovo);
             });
         }
 

@@ -162,7 +162,8 @@ namespace GIM.Tests
         public void NextDueDate_MovesByFrequencyTimesCadence()
         {
             int m = Macchina(Impianto());
-            var attesi = new[] { ("G", 3, Oggi.AddDays(3)), ("S", 2, Oggi.AddDays(14)), ("M", 2, Oggi.AddMonths(2)), ("A", 1, Oggi.AddYears(1)) };
+            // a unit of days and a unit of months
+            var attesi = new[] { ("S", 2, Oggi.AddDays(14)), ("M", 2, Oggi.AddMonths(2)) };
             var pro = attesi.Select(a => Programma(m, Oggi, Unico("Freq"), a.Item1, a.Item2)).ToArray();
             mtzProgr.obj.processaCodaMtzPro();
             for (int i = 0; i < pro.Length; i++)

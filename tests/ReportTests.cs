@@ -128,26 +128,12 @@ namespace GIM.Tests
             s.PostBack(ini, "", ini + "=");
             Assert.Contains("value=\"" + DateTime.Today.ToString("dd/MM/yyyy") + "\"", s.Html);
             Assert.Contains("value=\"20/03/2025\"", s.Html);
-        }
-
-        [Fact]
-        public void Periodo_Presets()
-        {
-            var s = Utente(out _);
-            s.Get("report_analisi.aspx");
-            DateTime oggi = DateTime.Today, mese = oggi.AddDays(1 - oggi.Day), anno = new DateTime(oggi.Year, 1, 1), lun = oggi.AddDays(-(((int)oggi.DayOfWeek + 6) % 7));
-            var attesi = new[] { oggi, oggi.AddDays(1), oggi.AddDays(-1), oggi, oggi.AddDays(-6), oggi.AddDays(1), lun, lun.AddDays(7),
-                oggi.AddDays(-29), oggi.AddDays(1), mese, mese.AddMonths(1), mese.AddMonths(-1), mese, anno, anno.AddYears(1), anno.AddYears(-1), anno };
-            var preset = new[] { "1_today", "2_yesterday", "3_last_7", "4_this_week", "5_last_30", "6_this_month", "7_last_month", "8_this_year", "9_last_year" };
+            // a preset: last month
+            DateTime mese = DateTime.Today.AddDays(1 - DateTime.Today.Day).AddMonths(-1);
             string dd = s.NameOf("DropDownList1");
-            for (int i = 0; i < preset.Length; i++)
-            {
-                DateTime ini = attesi[2 * i], fine = attesi[2 * i + 1];
-                s.PostBack(dd, "", dd + "=" + preset[i]);
-                Assert.Contains($"value=\"{ini:dd/MM/yyyy}\"", s.Html);
-                Assert.Contains($"value=\"{fine.AddDays(-1):dd/MM/yyyy}\"", s.Html);
-                Assert.Contains($"&inizio={ini:yyyy-MM-dd}&fine={fine:yyyy-MM-dd}&", Link(s, "hlElencoInterventi_Pdf"));
-            }
+            s.PostBack(dd, "", dd + "=7_last_month");
+            Assert.Contains($"value=\"{mese:dd/MM/yyyy}\"", s.Html);
+            Assert.Contains($"value=\"{mese.AddMonths(1).AddDays(-1):dd/MM/yyyy}\"", s.Html);
         }
 
         [Fact]

@@ -120,19 +120,14 @@ namespace GIM_site
 
             if (ML.isInSessionObject("idxTipo_filt"))
             {
-                // Clauses are appended only for the filters present in session; {1}, {2} and {3}
-                // are filled from the filter parameters of ods.
+                // Clauses are appended only for the filters present in session; {1} and {2} are
+                // filled from the filter parameters of ods.
                 ods.FilterExpression += " AND (idxTipo = {1})";
             }
 
             if (ML.isInSessionObject("idxMacchina_filt"))
             {
                 ods.FilterExpression += " AND (idxMacchina = {2})";
-            }
-
-            if (ML.isInSessionObject("idxImpianto_filt"))
-            {
-                ods.FilterExpression += " AND (idxImpianto = {3})";
             }
         } // fine metodo
     }

@@ -177,7 +177,6 @@ create table interventimtz (
     idxintpro int references mtzprogrammata (idxintpro) on delete set null,
     datascadenza date
 );
-create index ix_interventimtz_macchina on interventimtz (idxmacchina);
 
 -- calendario delle chiusure (giorni festivi / fermate)
 create table calff (
@@ -222,8 +221,7 @@ create table anagitems (
     idxitem serial primary key,
     coditem varchar(50) not null,
     descrizione varchar(200) not null default '',
-    um varchar(10) not null default 'NR',
-    costounitario numeric(12, 2) not null default 0
+    um varchar(10) not null default 'NR'
 );
 
 create table tag2item (

@@ -75,7 +75,7 @@ namespace AjaxControlToolkit
         }
     }
 
-    public enum MaskedEditType { None, Date, Number, Time, DateTime }
+    public enum MaskedEditType { None, Time }
 
     /// <summary>maschera su un TextBox: MaxLength dalla maschera e placeholder "__:__"</summary>
     public class MaskedEditExtender : ExtenderBase
@@ -138,10 +138,8 @@ namespace AjaxControlToolkit
         }
     }
 
-    public enum PopupControlPopupPosition { Center, Top, Left, Bottom, Right }
-
     /// <summary>
-    /// pannello (PopupControlID) nascosto che compare accanto al bersaglio quando lo si clicca o gli si
+    /// pannello (PopupControlID) nascosto che compare sotto il bersaglio quando lo si clicca o gli si
     /// dà il fuoco; Commit consegna il valore scelto al bersaglio
     /// </summary>
     public class PopupControlExtender : ExtenderBase
@@ -150,8 +148,6 @@ namespace AjaxControlToolkit
             "(function(){var t=document.getElementById('$T'),p=document.getElementById('$P');if(!t||!p)return;" +
             "p.style.display='none';p.style.position='absolute';p.style.zIndex=1000;" +
             "function show(){p.style.display='block';var r=t.getBoundingClientRect(),x=r.left,y=r.bottom;" +
-            "switch('$POS'){case 'Top':y=r.top-p.offsetHeight;break;case 'Left':x=r.left-p.offsetWidth;y=r.top;break;" +
-            "case 'Right':x=r.right;y=r.top;break;case 'Center':y=r.top;}" +
             "p.style.left=(x+window.pageXOffset)+'px';p.style.top=(y+window.pageYOffset)+'px';}" +
             "function hide(){p.style.display='none';}" +
             "t.addEventListener('click',show);t.addEventListener('focus',show);" +
@@ -160,7 +156,6 @@ namespace AjaxControlToolkit
 
         [IDReferenceProperty]
         public string PopupControlID { get => (string)ViewState["PopupControlID"] ?? ""; set => ViewState["PopupControlID"] = value; }
-        public PopupControlPopupPosition Position { get => (PopupControlPopupPosition?)ViewState["Position"] ?? PopupControlPopupPosition.Bottom; set => ViewState["Position"] = value; }
 
         /// <summary>consegna il valore al bersaglio (Text di un TextBox/Label, Value di un HiddenField)</summary>
         public void Commit(string result)
@@ -177,8 +172,7 @@ namespace AjaxControlToolkit
         protected override void applica(Control bersaglio)
         {
             Control popup = trovaControllo(PopupControlID);
-            string script = scriptPopup.Replace("$POS", Position.ToString())
-                .Replace("$T", bersaglio.ClientID).Replace("$P", popup.ClientID)
+            string script = scriptPopup.Replace("$T", bersaglio.ClientID).Replace("$P", popup.ClientID)
                 .Replace("$B", HttpUtility.JavaScriptStringEncode(BehaviorID.Length > 0 ? BehaviorID : ClientID));
             // con lo ScriptManager lo script arriva anche negli aggiornamenti parziali dell'UpdatePanel
             if (ScriptManager.GetCurrent(Page) != null)

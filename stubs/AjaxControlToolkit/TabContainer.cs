@@ -18,9 +18,6 @@ namespace AjaxControlToolkit
         {
         }
 
-        /// <summary>alzato quando un click su un'intestazione cambia la scheda attiva</summary>
-        public event EventHandler ActiveTabChanged;
-
         public IList<TabPanel> Tabs => Controls.OfType<TabPanel>().ToList();
 
         public int ActiveTabIndex { get => (int?)ViewState["ActiveTabIndex"] ?? 0; set => ViewState["ActiveTabIndex"] = value; }
@@ -32,13 +29,6 @@ namespace AjaxControlToolkit
                 IList<TabPanel> tabs = Tabs;
                 return ActiveTabIndex >= 0 && ActiveTabIndex < tabs.Count ? tabs[ActiveTabIndex] : null;
             }
-            set
-            {
-                int i = Tabs.IndexOf(value);
-                if (i < 0)
-                    throw new ArgumentException("il pannello non appartiene a questo TabContainer");
-                ActiveTabIndex = i;
-            }
         }
 
         protected override void AddParsedSubObject(object obj)
@@ -49,20 +39,12 @@ namespace AjaxControlToolkit
                 throw new HttpException("TabContainer accetta solo TabPanel");
         }
 
-        protected virtual void OnActiveTabChanged(EventArgs e)
-        {
-            ActiveTabChanged?.Invoke(this, e);
-        }
-
         public void RaisePostBackEvent(string eventArgument)
         {
             Page.ClientScript.ValidateEvent(UniqueID, eventArgument);
             int i = int.Parse(eventArgument, CultureInfo.InvariantCulture);
-            if (i != ActiveTabIndex && i >= 0 && i < Tabs.Count)
-            {
+            if (i >= 0 && i < Tabs.Count)
                 ActiveTabIndex = i;
-                OnActiveTabChanged(EventArgs.Empty);
-            }
         }
 
         protected override void RenderContents(HtmlTextWriter writer)

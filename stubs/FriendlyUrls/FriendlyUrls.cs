@@ -1,5 +1,5 @@
 // Stand-in for the friendly-URL routing package: an extensionless URL ("login", "folder/page") is
-// served by the .aspx page of the same name; with a redirect mode, "page.aspx" is sent to "page".
+// served by the .aspx page of the same name; "page.aspx" is served as it is.
 using System;
 using System.IO;
 using System.Linq;
@@ -11,45 +11,29 @@ using System.Web.UI;
 
 namespace Microsoft.AspNet.FriendlyUrls
 {
-    public enum RedirectMode { Off, Permanent, Temporary }
+    public enum RedirectMode { Off }
 
     public class FriendlyUrlSettings
     {
-        public RedirectMode AutoRedirectMode { get; set; } = RedirectMode.Permanent;
+        public RedirectMode AutoRedirectMode { get; set; }
     }
 
     public static class RouteCollectionExtensions
     {
         public static void EnableFriendlyUrls(this RouteCollection routes, FriendlyUrlSettings settings)
         {
-            // per rinviare "pagina.aspx" la route deve vedere anche le richieste di file esistenti
-            if (settings.AutoRedirectMode != RedirectMode.Off)
-                routes.RouteExistingFiles = true;
-            routes.Add(new FriendlyUrlRoute(settings));
+            routes.Add(new FriendlyUrlRoute());
         }
     }
 
     /// <summary>la route: corrisponde solo se esiste la pagina, altrimenti la richiesta prosegue com'è</summary>
     internal class FriendlyUrlRoute : RouteBase, IRouteHandler
     {
-        private readonly FriendlyUrlSettings _settings;
-
-        public FriendlyUrlRoute(FriendlyUrlSettings settings) { _settings = settings; }
-
         public override RouteData GetRouteData(HttpContextBase httpContext)
         {
             HttpRequestBase req = httpContext.Request;
             string percorso = req.AppRelativeCurrentExecutionFilePath.Substring(2).TrimEnd('/');
             RouteData rd = new RouteData(this, this);
-            if (percorso.EndsWith(".aspx", StringComparison.OrdinalIgnoreCase))
-            {
-                // "pagina.aspx" -> "pagina", solo per i GET e solo se lo chiedono le impostazioni
-                string senza = percorso.Substring(0, percorso.Length - 5);
-                if (_settings.AutoRedirectMode == RedirectMode.Off || req.HttpMethod != "GET" || trovaPagina(senza) == null)
-                    return null;
-                rd.DataTokens["rinvio"] = VirtualPathUtility.ToAbsolute("~/" + senza) + req.Url.Query;
-                return rd;
-            }
             if (Path.HasExtension(percorso))
                 return null;
             string pagina = trovaPagina(percorso.Length == 0 ? "Default" : percorso);
@@ -77,32 +61,10 @@ namespace Microsoft.AspNet.FriendlyUrls
 
         public IHttpHandler GetHttpHandler(RequestContext requestContext)
         {
-            string rinvio = (string)requestContext.RouteData.DataTokens["rinvio"];
-            if (rinvio != null)
-                return new Rinvio(rinvio, _settings.AutoRedirectMode == RedirectMode.Permanent);
             return (IHttpHandler)BuildManager.CreateInstanceFromVirtualPath((string)requestContext.RouteData.DataTokens["pagina"], typeof(Page));
         }
 
         // questa route non genera URL: GetRouteUrl resta alle route con nome
         public override VirtualPathData GetVirtualPath(RequestContext requestContext, RouteValueDictionary values) => null;
-    }
-
-    /// <summary>rinvio (301 o 302) alla forma senza estensione</summary>
-    internal class Rinvio : IHttpHandler
-    {
-        private readonly string _url;
-        private readonly bool _permanente;
-
-        public Rinvio(string url, bool permanente) { _url = url; _permanente = permanente; }
-
-        public bool IsReusable => false;
-
-        public void ProcessRequest(HttpContext context)
-        {
-            if (_permanente)
-                context.Response.RedirectPermanent(_url, false);
-            else
-                context.Response.Redirect(_url, false);
-        }
     }
 }

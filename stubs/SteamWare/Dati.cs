@@ -41,7 +41,6 @@ namespace SteamWare {
             public string URL => testo("URL");
             public string NOME => testo("NOME");
             public string DESCRIZIONE => testo("DESCRIZIONE");
-            public string COD_FUNZIONE => testo("COD_FUNZIONE");
             public string GRUPPO => testo("GRUPPO");
             public bool IN_MENU => !IsNull("IN_MENU") && (bool)this["IN_MENU"];
         }
@@ -53,14 +52,10 @@ namespace SteamWare {
 
         public class UTENTERow : riga {
             internal UTENTERow(DataRowBuilder rb) : base(rb) { }
-            public string DOMINIO => testo("DOMINIO");
             public string USER_NAME => testo("USER_NAME");
             public string COGNOME => testo("COGNOME");
             public string NOME => testo("NOME");
-            public string CDC => testo("CDC");
-            public string EMAIL => testo("EMAIL");
             public string MATRICOLA => testo("MATRICOLA");
-            public string SIGLA => testo("SIGLA");
             public string LINGUA => testo("LINGUA");
         }
     }

@@ -8,7 +8,7 @@ using Npgsql;
 
 namespace SteamWare {
     public enum tipoLog { Info, Security, DA_CONTROLLARE, errore, Er, ERRORI, BUG }
-    public enum tipoVistaMod { StdGIM, Base, Edit, intera, nonIntera, VistaRidotta }
+    public enum tipoVistaMod { StdGIM, Base, Edit, nonIntera, VistaRidotta }
     public enum loginMode { normal, forced }
     public enum tipoSelettore { CDC, Impianti, Macchine, Users, TeUsers }
 

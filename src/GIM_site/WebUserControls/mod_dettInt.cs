@@ -12,8 +12,6 @@ namespace GIM_site.WebUserControls
     public class mod_dettInt : ApplicationUserControl
     {
         protected FormView fvDett;
-        protected ObjectDataSource ods;
-        protected HyperLink hlConsRic;
 
         /// <summary>
         /// sollevato dopo il salvataggio riuscito o l'annullamento: la pagina torna alla sola lettura

@@ -11,7 +11,6 @@ namespace GIM_site.WebUserControls
     {
         protected GridView grView;
         protected Label lblNumRec;
-        protected ObjectDataSource ods;
 
         protected void grView_DataBound(object sender, EventArgs e)
         {
