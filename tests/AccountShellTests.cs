@@ -124,9 +124,9 @@ namespace GIM.Tests
             Thread.Sleep(1100);
             s.PostBack(Regex.Match(s.Html, "\"uniqueID\":\"([^\"]*Timer1)\"").Groups[1].Value);
             Assert.NotEqual(ora, Testo(s, "lblDateTime"));
-            Clic(s, "lnkShowHide", "lnkShowHide");
+            Clic(s, "lnkShowHide", "Mostra/nascondi menu");
             Assert.DoesNotContain("tvMenuSx", s.Html);
-            Clic(s, "lnkShowHide", "lnkShowHide");
+            Clic(s, "lnkShowHide", "Mostra/nascondi menu");
             Assert.Contains("tvMenuSx", s.Html);
         }
 
@@ -181,7 +181,7 @@ namespace GIM.Tests
             s.Get("gestUtentiGIM.aspx");
             long prima = Conta("diritti where cod_funzione = 'GIM_SU'");
             s.Post(s.NameOf("btnPromuovi") + "=x");
-            Assert.Equal("utenteNonSelezionato", Testo(s, "lblWarning"));
+            Assert.Equal("Nessun utente selezionato.", Testo(s, "lblWarning"));
             Assert.Equal(prima, Conta("diritti where cod_funzione = 'GIM_SU'"));
         }
 

@@ -65,8 +65,8 @@ namespace GIM.Tests
         static Site Impianti()
         {
             var s = Apri("impianti.aspx");
-            Clic(s, "idxImpianto");
-            Clic(s, "idxImpianto");
+            Clic(s, "Id impianto");
+            Clic(s, "Id impianto");
             return s;
         }
 
@@ -144,7 +144,7 @@ namespace GIM.Tests
                 var s = Impianti();
                 Richiesta(Macchina(a, pre + "MA"));
                 Clic(s, "Elimina", pre + "a<");
-                Assert.Equal("notDeletable_hasChild", Testo(s, "mod_impianti1_lblWarning"));
+                Assert.Equal("Impossibile eliminare: ci sono elementi collegati.", Testo(s, "mod_impianti1_lblWarning"));
                 Assert.Equal(1L, Conta("anagimpianti where idximpianto = @p0", a));
                 Assert.DoesNotContain("Elimina", Riga(s, pre + "a<"));
                 Clic(s, "Elimina", pre + "b<");
@@ -198,7 +198,7 @@ namespace GIM.Tests
                 var s = Macchine(p);
                 Richiesta(a);
                 Clic(s, "Elimina", pre + "A");
-                Assert.Equal("notDeletable_hasChild", Testo(s, "mod_macchine1_lblWarning"));
+                Assert.Equal("Impossibile eliminare: ci sono elementi collegati.", Testo(s, "mod_macchine1_lblWarning"));
                 Assert.Equal(1L, Conta("macchine where idxmacchina = @p0", a));
                 Assert.DoesNotContain("Elimina", Riga(s, pre + "A"));
                 Clic(s, "Elimina", pre + "B");
@@ -217,7 +217,7 @@ namespace GIM.Tests
                 Scegli(s, "ddlImpianto_A", a);
                 Scegli(s, "ddlImpianto_B", b);
                 Premi(s, "btnA2B");
-                Assert.Equal("ErroreNoMaccSel", Testo(s, "lblWarning"));
+                Assert.Equal("Seleziona prima una macchina.", Testo(s, "lblWarning"));
                 Assert.Equal(a, Db.Scalar(dove, m));
                 Clic(s, "Seleziona", pre + "M");
                 Premi(s, "btnA2B");
@@ -248,7 +248,7 @@ namespace GIM.Tests
                     Clic(s, "Seleziona", nome);
                     Premi(s, "btnShowAdd");
                     Premi(s, "btnAddMacchine");
-                    Assert.Equal("pregoSelMacchFamMacch", Testo(s, "lblWarning"));
+                    Assert.Equal("Seleziona una famiglia e almeno una macchina.", Testo(s, "lblWarning"));
                     Scegli(s, "txtCercaMacchine", pre);
                     Assert.Single(Regex.Matches(s.Html, "<option value=\"\\d+\">"));
                     s.Post(s.NameOf("listMacchine") + "=" + m, s.NameOf("btnAddMacchine") + "=x");
@@ -316,7 +316,7 @@ namespace GIM.Tests
                         s.NameOf("txtDescrizione") + "=" + descr, s.NameOf("btnInsPeriodo") + "=x");
                     Assert.Equal(3L, Conta("calff where descrizione = @p0 and data between @p1 and @p2", descr, da, da.AddDays(2)));
                 }
-                Assert.Equal("OrdineDateErrato", Testo(s, "lblWarning"));
+                Assert.Equal("La data finale è precedente a quella iniziale.", Testo(s, "lblWarning"));
             }
             finally { Db.Exec("delete from calff where descrizione = @p0", descr); }
         }

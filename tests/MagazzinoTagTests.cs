@@ -41,15 +41,15 @@ namespace GIM.Tests
             {
                 var s = new Site();
                 s.Get("GIM_site/AnagTags.aspx");
-                Assert.Contains("value=\"MostraRicodifica\"", s.Html);
+                Assert.Contains("value=\"Mostra la ricodifica\"", s.Html);
                 Clicca(s, Riga(s, t), "Edit");
                 Clicca(s, s.Html, "Update", Campo(s, "txtDescr") + "=nuova descr");
                 Assert.Equal("nuova descr", Db.Scalar("select descrizione from anagtags where tagcode = @p0", t));
                 Ricodifica(s);
-                Assert.Contains("value=\"MostraTags\"", s.Html);
-                Assert.Contains(">tagCodeOrig</a>", s.Html);
+                Assert.Contains("value=\"Mostra i tag\"", s.Html);
+                Assert.Contains(">Codice originale</a>", s.Html);
                 s.Post(s.NameOf("btnReset") + "=Reset");
-                Assert.Contains("value=\"MostraTags\"", s.Html);  // the view is kept across postbacks
+                Assert.Contains("value=\"Mostra i tag\"", s.Html);  // the view is kept across postbacks
             }
             finally { Db.Exec("delete from anagtags where tagcode = @p0", t); }
         }
@@ -129,7 +129,7 @@ namespace GIM.Tests
                 Assert.Contains(c1, s.Html);
                 Assert.DoesNotContain(c2, s.Html);
                 Assert.Matches("hlReturn\" href=\"[^\"]*dettaglioIntervento.aspx\"", s.Html);
-                Clicca(s, s.Html, "showAllItems");
+                Clicca(s, s.Html, "Mostra tutti i ricambi");
                 Clicca(s, Riga(s, c2), "Select");
                 Assert.Equal(1m, Db.Scalar("select qty from movmag where numintmtz = @p0 and idxitem = @p1", num, i2));
                 Assert.Contains(c2, s.Html.Substring(s.Html.IndexOf("mod_MovMag2Int_grView")));

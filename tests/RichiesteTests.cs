@@ -71,7 +71,7 @@ namespace GIM.Tests
             s.Post(I + "ddlMacchina=" + macc, I + "ddlTipo=2", I + "ddlPriorita=2", I + "ddlAmbito=3", I + "txtDescrizione=" + descr, I + "chkFermo=on",
                 I + "mod_dataOra1$txtData=" + Oggi.ToString("dd/MM/yyyy"), I + "mod_dataOra1$ddlOra=7", I + "mod_dataOra1$ddlMin=30", I + "btnSave=x");
             int num = Num("select numintmtz from interventimtz where idxmacchina = @p0", macc);
-            Assert.Contains("richiestaInserita " + num, s.Html);
+            Assert.Contains("Richiesta inserita con il numero " + num, s.Html);
             Assert.Equal($"{macc}|1|2|2|3|{descr}|utente|t|{Oggi:yyyy-MM-dd} 07:30:00",
                 Campi(num, "idxmacchina, idxstato, idxpriorita, idxtipo, idxambito, descrizione, richiedente, isfermo, fermadalle"));
             Assert.Equal("t", Campi(num, "abs(extract(epoch from now() - datarichiesta)) < 120"));
@@ -98,7 +98,7 @@ namespace GIM.Tests
             string riga = Riga(s, num);
             Assert.Contains("class=\"semaforoRosso\">Aperta<", riga);
             Assert.Contains("class=\"" + Db.Scalar("select stile from anagpriorita where idxpriorita = 1") + "\">", riga);
-            Assert.Contains("inizioFermata: " + fermo.ToString("dd/MM/yy HH:mm"), riga);
+            Assert.Contains("Ferma dal: " + fermo.ToString("dd/MM/yy HH:mm"), riga);
             Assert.Contains(">" + (tok + " " + new string('x', 80)).Substring(0, 60) + "...<", riga);
             Assert.Contains("href=\"ExportPdf.aspx?tipo=3&amp;idx=" + num + "\"", riga);
 

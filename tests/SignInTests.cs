@@ -21,6 +21,7 @@ namespace GIM.Tests
             Assert.EndsWith("/menu", site.Url.AbsolutePath);
             Assert.Contains("Rossi Mario", html);                // top menu: user name
             Assert.Matches("id=\"[^\"]*tvMenuSx[^>]*href=\"impianti.aspx\"", html);  // side menu from the site map
+            Assert.DoesNotMatch(">(tit|menu)[A-Z]", html);        // its entries in words, not lemmas
             Assert.Contains("Copyright", html);                  // bottom bar
         }
 
