@@ -96,7 +96,7 @@ public class mod_periodoAnalisi : System.Web.UI.UserControl
         {
             intermedio = new SteamWare.intervalloDate();
             // by default tutto un mese...
-            intermedio.fine = DateTime.Now.Subtract(DateTime.Now.TimeOfDay).AddDays(1);
+            intermedio.fine = DateTime.Today.AddDays(1);
             intermedio.inizio = intermedio.fine.AddMonths(-1);
             Session["_intervallo"] = intermedio;
             Session["_inizio"] = intermedio.inizio;
