@@ -31,10 +31,10 @@ public class reportExporter
             double oreTot = (periodo.fine - periodo.inizio).TotalHours;
             pdf.riga(new[] { 0, 80, 250, 310, 410 }, true, "Macchina", "Descrizione", "Guasti", "MTBF (h)", "MTTR (h)");
             // ogni macchina scelta dall'utente, anche senza guasti nel periodo
+            var guasti = righe.ToLookup(r => r.idxMacchina);
             foreach (var macc in TA_app.obj.taMacchine.getByUtente(username))
             {
-                var guasti = righe.Where(r => r.idxMacchina == macc.idxMacchina);
-                var calc = calcolaMtbfMttr(guasti.Select(r => Tuple.Create(r.fermaDalle, r.fineLavori)), oreTot);
+                var calc = calcolaMtbfMttr(guasti[macc.idxMacchina].Select(r => Tuple.Create(r.fermaDalle, r.fineLavori)), oreTot);
                 pdf.riga(new[] { 0, 80, 250, 310, 410 }, false, macc.codMacchina, macc.nomeMacchina, calc.Item1.ToString(),
                     calc.Item2.ToString("0.0"), calc.Item3.ToString("0.0"));
             }

@@ -1,6 +1,6 @@
-// Stand-in for the maker's library SteamWare: base classes of pages (UserPage, keeps unsigned
-// users out), the module that signs in for plain pages too and records the pages visited
-// (moduloAccesso), and user controls (UserControl, ApplicationUserControl).
+// Stand-in for the maker's library SteamWare: base class of pages (UserPage, keeps users without
+// the page's right out), the module that sends unsigned users of every page to the login and records
+// the pages visited (moduloAccesso), and user controls (UserControl, ApplicationUserControl).
 using System;
 using System.IO;
 using System.Linq;
@@ -20,24 +20,16 @@ namespace SteamWare {
             return "~/" + vp.TrimStart('~', '/');
         }
 
-        // prima dell'Init dei controlli: chi non è entrato va al login (ricordando la pagina),
+        // prima dell'Init dei controlli: chi non è entrato è già andato al login (moduloAccesso, sul PreInit);
         // chi è entrato senza autorizzazione, o senza il permesso della pagina, va alla pagina di non autorizzato
         protected override void OnPreInit(EventArgs e) {
+            base.OnPreInit(e);
             user_std ut = user_std.UtSn;
             string pagina = paginaRelativa(this);
-            if (!ut.avviato) {
-                alLogin(this);
-            } else if ((!ut.isAuth || ut.permessi.Select($"URL = '{pagina.Replace("'", "''")}'").Length == 0)
-                       && !Path.GetFileNameWithoutExtension(pagina).Equals("unauthorized", StringComparison.OrdinalIgnoreCase)) {
+            if ((!ut.isAuth || ut.permessi.Select($"URL = '{pagina.Replace("'", "''")}'").Length == 0)
+                && !Path.GetFileNameWithoutExtension(pagina).Equals("unauthorized", StringComparison.OrdinalIgnoreCase)) {
                 Response.Redirect(ResolveUrl("~/unauthorized"), true);
             }
-            base.OnPreInit(e);
-        }
-
-        /// chi non è entrato va al login, che poi lo rimanda alla pagina ricordata
-        internal static void alLogin(Page pagina) {
-            ML.setSessionVal("nextPage", pagina.Request.RawUrl);
-            pagina.Response.Redirect(pagina.ResolveUrl("~/login"), true);
         }
 
         public string traduci(object lemma) {
@@ -45,18 +37,20 @@ namespace SteamWare {
         }
     }
 
-    /// Per ogni pagina, anche quelle semplici (System.Web.UI.Page): chi non è entrato va al login come
-    /// per le UserPage (non dalle pagine d'ingresso: login, login forzato, registrazione); prima del Load registra la pagina corrente e la
-    /// precedente; raggiunta la pagina ricordata per il login, la dimentica
+    /// Per ogni pagina, UserPage o semplice System.Web.UI.Page: chi non è entrato va al login, che poi lo
+    /// rimanda alla pagina ricordata (non dalle pagine d'ingresso: login, login forzato, registrazione);
+    /// prima del Load registra la pagina corrente e la precedente; raggiunta la pagina ricordata, la dimentica
     public class moduloAccesso : IHttpModule {
         static readonly string[] pagineIngresso = { "~/login.aspx", "~/forceUser.aspx", "~/autoEnroll.aspx" };
 
         public void Init(HttpApplication app) {
             app.PreRequestHandlerExecute += (s, e) => {
                 if (!(app.Context.Handler is Page pagina)) return;
-                if (!(pagina is UserPage)) pagina.PreInit += (o, a) => {
-                    if (!user_std.UtSn.avviato && !pagineIngresso.Contains(UserPage.paginaRelativa(pagina), StringComparer.OrdinalIgnoreCase))
-                        UserPage.alLogin(pagina);
+                pagina.PreInit += (o, a) => {
+                    if (!user_std.UtSn.avviato && !pagineIngresso.Contains(UserPage.paginaRelativa(pagina), StringComparer.OrdinalIgnoreCase)) {
+                        ML.setSessionVal("nextPage", pagina.Request.RawUrl);
+                        pagina.Response.Redirect(pagina.ResolveUrl("~/login"), true);
+                    }
                 };
                 pagina.PreLoad += (o, a) => {
                     string url = pagina.Request.RawUrl;
