@@ -59,16 +59,20 @@ public class autoEnroll : System.Web.UI.Page
             // 1. creazione utente
             res = user_std.UtSn.creaUtente(parti[0], parti[1], txtCognome.Text, txtNome.Text, ML.confReadString("autoEnrollCdc"), txtEmail.Text, "999", "-");
         }
-        catch
-        { }
+        catch (Exception ex)
+        {
+            logger.lg.scriviLog(string.Format("Errore nella creazione utente {0}/{1}:\r\n {2}", parti[0], parti[1], ex), tipoLog.Er);
+        }
         try
         {
             logger.lg.scriviLog(string.Format("inserimento diritto utente con i seguenti parametri:\r\n username:{0}\r\n cdc: {1}\r\n modulo: {2}\r\n funzione: {3}\r\n potere di acq: {4}", parti[1], ML.confReadString("autoEnrollCdc"), ML.confReadString("autoEnrollModulo"), ML.confReadString("autoEnrollFunzione"), ""), tipoLog.Info);
             // assegnazione diritto di base
             res = user_std.UtSn.assegnaDirittoUtente(parti[1], ML.confReadString("autoEnrollCdc"), ML.confReadString("autoEnrollModulo"), ML.confReadString("autoEnrollFunzione"));
         }
-        catch
-        { }
+        catch (Exception ex)
+        {
+            logger.lg.scriviLog(string.Format("Errore nell'assegnazione del diritto a {0}:\r\n {1}", parti[1], ex), tipoLog.Er);
+        }
 
         if (res)
         {

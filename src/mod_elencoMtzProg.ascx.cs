@@ -300,11 +300,12 @@ public partial class mod_elencoMtzProg : SteamWare.ApplicationUserControl {
         // Only checked rows on the current page are updated. Each job is reloaded by its key, and
         // only the fields whose checkbox is ticked are overwritten before the full row is written
         // back.
+        lblWarning.Visible = false;
         foreach (var item in grView.Rows) {
             CheckBox chkSelect = (CheckBox)(((GridViewRow)item).FindControl("chkSelect"));
             if (chkSelect.Checked) {
-                // A bad date, number or missing row skips that job silently, and the loop goes on
-                // with the rest.
+                // A bad date, number or missing row skips that job with a warning and a log entry,
+                // and the loop goes on with the rest.
                 try {
                     Label lblidxIntPro = (Label)(((GridViewRow)item).FindControl("lblidxIntPro"));
                     idxIntPro = Convert.ToInt32(lblidxIntPro.Text);
@@ -319,8 +320,10 @@ public partial class mod_elencoMtzProg : SteamWare.ApplicationUserControl {
                     if (chkDescrMtzPro.Checked) myRow.descrizione = txtDescrizione.Text;
 
                     mtzProgr.obj.taMtzProg.updateQuery(myRow.idxIntPro, myRow.inizio, myRow.codFrequenza, myRow.cadenza, myRow.descrizione, myRow.idxPriorita, myRow.isFermo, myRow.idxTipo);
-                } catch {
-
+                } catch (Exception ex) {
+                    lblWarning.Text = traduci("ErroreModificaMassiva");
+                    lblWarning.Visible = true;
+                    lg.scriviLog(string.Format("Modifica massiva non riuscita: {0}", ex), tipoLog.ERRORI);
                 }
             }
         }

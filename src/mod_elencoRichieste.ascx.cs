@@ -49,15 +49,14 @@ public partial class mod_elencoRichieste : ApplicationUserControl {
     }
     protected override void OnInit(EventArgs e) {
         base.OnInit(e);
-        // Binds and clears the selection only on first load, before the key prefix below is set.
+        _idxGridView = "numIntMtz";
+        // Binds and clears the selection only on first load, once the key prefix is set.
         if (!IsPostBack) {
             // Mono: senza i controlli figli già creati, il cambio dei parametri di sessione durante il primo
             // DataBind rilega la griglia a metà binding (chiavi lette da un'altra tabella)
             grView.Controls.Clear();
             doUpdate();
         }
-
-        _idxGridView = "numIntMtz";
 
         // The handlers are attached on every init because event subscriptions do not persist
         // across postbacks.

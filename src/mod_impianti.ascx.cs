@@ -247,13 +247,14 @@ public partial class mod_impianti : SteamWare.ApplicationUserControl
         if (e.Row.RowType == DataControlRowType.DataRow)
         {
             DS_applicazione.AnagImpiantiRow _row = (DS_applicazione.AnagImpiantiRow)((System.Data.DataRowView)e.Row.DataItem).Row;
-            // A plant index left in session by a failed delete is reselected on rebind and the
-            // selection event is raised again.
+            // A plant index left in session by a failed delete is reselected on the next rebind
+            // and the selection event is raised again; the index is then cleared.
             if (ML.StringSessionObj(_idxGridView) == _row.idxImpianto.ToString())
             {
                 grView.SelectedIndex = e.Row.RowIndex;
                 // session
                 ML.setSessionVal(String.Format("{0}_sel", _idxGridView), ML.StringSessionObj(_idxGridView));
+                ML.emptySessionVal(_idxGridView);
                 // lancia evento
                 if (eh_selValore != null)
                 {

@@ -423,9 +423,8 @@ public class mod_selettore : SteamWare.ApplicationUserControl
     {
         get
         {
-            // Reads the grid's selection, not _valoreFull, so a value set through the setter is
-            // not returned; with no row selected SelectedValue is null and this throws.
-            return grView.SelectedValue.ToString();
+            // Reads the grid's selection; with no row selected, the value set through the setter.
+            return grView.SelectedValue?.ToString() ?? _valoreFull;
         }
         set
         {

@@ -49,7 +49,7 @@ public class mod_vocabolario : SteamWare.UserControl
     private void creaNuovoLemma()
     {
         // se non vuoto...
-        if (txtNewLemma.Text != "")
+        if (txtNewLemma.Text.Trim() != "")
         {
             // creo il nuovo record...
             DW.creaNuovoLemmaVoc(txtNewLemma.Text.Trim());
@@ -169,13 +169,13 @@ public class mod_vocabolario : SteamWare.UserControl
     } // fine funz
 
     /// <summary>
-    /// Same refresh after an insert as after an update.
+    /// Same refresh after an insert as after an update, with a row selected.
     /// </summary>
     protected void ods_Inserted(Object sender, ObjectDataSourceStatusEventArgs e)
     {
         // resetto la vocabolario dati...
         DW.resetVocabolario();
-        selezionatoValore();
+        if (grView.SelectedDataKey != null) selezionatoValore();
     } // fine sub
     #endregion
 

@@ -147,6 +147,12 @@ namespace GIM.Tests
                 Assert.Equal("Impossibile eliminare: ci sono elementi collegati.", Testo(s, "mod_impianti1_lblWarning"));
                 Assert.Equal(1L, Conta("anagimpianti where idximpianto = @p0", a));
                 Assert.DoesNotContain("Elimina", Riga(s, pre + "a<"));
+                // after Reset the refused plant stays unselected, its machines hidden, also when the grid is sorted again
+                Assert.Contains(pre + "MA", s.Html);
+                Premi(s, "mod_impianti1_btnReset");
+                Clic(s, "Id impianto");
+                Clic(s, "Id impianto");
+                Assert.DoesNotContain(pre + "MA", s.Html);
                 Clic(s, "Elimina", pre + "b<");
                 Assert.Equal(0L, Conta("anagimpianti where idximpianto = @p0", b));
             });
@@ -201,6 +207,12 @@ namespace GIM.Tests
                 Assert.Equal("Impossibile eliminare: ci sono elementi collegati.", Testo(s, "mod_macchine1_lblWarning"));
                 Assert.Equal(1L, Conta("macchine where idxmacchina = @p0", a));
                 Assert.DoesNotContain("Elimina", Riga(s, pre + "A"));
+                // the refused machine is the selected row (shown from the next postback on), until Reset
+                Clic(s, "Annulla");
+                Assert.Contains("class=\"selected\"", Riga(s, pre + "A"));
+                Premi(s, "mod_macchine1_btnReset");
+                Clic(s, "Annulla");
+                Assert.DoesNotContain("class=\"selected\"", s.Html);
                 Clic(s, "Elimina", pre + "B");
                 Assert.Equal(0L, Conta("macchine where idxmacchina = @p0", b));
             });

@@ -125,6 +125,10 @@ namespace GIM.Tests
             Assert.Equal(prima2, Campi(p2));
             Assert.Equal(1, Num("select count(*) from interventimtz where idxintpro = @p0", p1));
             Assert.Contains(">" + d1 + "</td>", s.Html);
+            // an impossible date leaves the row as it was, and the page says so
+            s.Post(E + "txtDataInizio=31/02/2026", E + "grView$" + Riga(s, p1) + "$chkSelect=on", E + "btnEditConfirm=x");
+            Assert.Equal($"{inizio:yyyy-MM-dd}|M|3|{d1}|2|t|4", Campi(p1));
+            Assert.Contains("Alcune righe non sono state aggiornate", s.Html);
         }
 
         [Fact]

@@ -140,13 +140,13 @@ namespace GIM.Tests
         public void AllDataCsv_OneLineARow()
         {
             int macc = Macchina(Impianto());
-            int num = Richiesta(macc, 1, DateTime.Now, descr: "prima\r\nseconda");
+            int num = Richiesta(macc, 1, DateTime.Now, descr: "prima\r\nseconda; \"terza\"");
             var s = Utente(out _);
             s.Get("GIM_site/ExcelExportAllData.aspx");
             Assert.Equal("WebGIM_AllData.csv", Allegato(s));
             var righe = s.Html.Split('\n');
             Assert.StartsWith("numIntMtz;dataRichiesta;richiedente;", righe[0]);
-            Assert.Contains(";prima seconda;", righe.Single(r => r.StartsWith(num + ";")));
+            Assert.Contains(";\"prima seconda; \"\"terza\"\"\";", righe.Single(r => r.StartsWith(num + ";")));
         }
 
         [Fact]

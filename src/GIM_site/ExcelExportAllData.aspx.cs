@@ -62,7 +62,11 @@ namespace GIM_site
                 {
                     var item = r[c];
                     // aggiungo valore come stringa con pulizia eventuali "a capo"...
-                    fields.Add(item.ToString().Replace("\n", " ").Replace("\r", ""));
+                    string valore = item.ToString().Replace("\n", " ").Replace("\r", "");
+                    // tra virgolette se contiene separatore o virgolette
+                    if (valore.Contains(ML.confReadString("separatoreCsv")) || valore.Contains("\""))
+                        valore = "\"" + valore.Replace("\"", "\"\"") + "\"";
+                    fields.Add(valore);
                 } // fine loop
                 rowStringList.Add(string.Join(ML.confReadString("separatoreCsv"), fields.ToArray()));
 

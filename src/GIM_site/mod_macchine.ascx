@@ -19,6 +19,7 @@
     AllowSorting="true" AllowPaging="true" ShowFooter="true" OnDataBound="grView_DataBound" OnRowDataBound="grView_RowDataBound"
     OnSelectedIndexChanged="grView_SelectedIndexChanged" OnRowUpdating="grView_RowUpdating" OnPageIndexChanged="grView_PageIndexChanged"
     OnSorted="grView_Sorted" OnRowEditing="grView_RowEditing" OnRowCancelingEdit="grView_RowCancelingEdit">
+    <SelectedRowStyle CssClass="selected" />
     <Columns>
         <asp:TemplateField>
             <ItemTemplate>

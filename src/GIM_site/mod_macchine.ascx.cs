@@ -319,13 +319,14 @@
         protected void grView_RowDataBound(object sender, GridViewRowEventArgs e) {
             if (e.Row.RowType == DataControlRowType.DataRow) {
                 DS_applicazione.v_macchineRow riga = (DS_applicazione.v_macchineRow)((DataRowView)e.Row.DataItem).Row;
-                // Compares the key stored in session under _idxGridView with the row's
-                // idxImpianto. On a match the row is reselected and eh_selValore is raised again,
-                // once for each matching row.
-                if (ML.StringSessionObj(_idxGridView) == riga.idxImpianto.ToString()) {
+                // Compares the machine key stored in session under _idxGridView (by a refused
+                // delete) with the row's idxMacchina. On a match the row is reselected and
+                // eh_selValore is raised again, once: the key is then cleared.
+                if (ML.StringSessionObj(_idxGridView) == riga.idxMacchina.ToString()) {
                     grView.SelectedIndex = e.Row.RowIndex;
                     // tengo traccia sessione di posizione riga che aveva la selezione ultima volta
                     ML.setSessionVal($"{_idxGridView}_sel", ML.StringSessionObj(_idxGridView));
+                    ML.emptySessionVal(_idxGridView);
                     eh_selValore?.Invoke(this, new EventArgs());
                 }
             }

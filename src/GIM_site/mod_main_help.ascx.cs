@@ -38,11 +38,10 @@
 
         // traduzione oggetto
         protected override void traduciObj() {
-            defaultApp = ML.confReadString("defaultApp");
-            defaultTitle = ML.confReadString("defaultTitle");
-            defaultBody = ML.confReadString("defaultBody");
-            // Title and body come from configuration on every translation pass, so values set
-            // through setupMessaggio are replaced here.
+            defaultApp = defaultApp ?? ML.confReadString("defaultApp");
+            defaultTitle = defaultTitle ?? ML.confReadString("defaultTitle");
+            defaultBody = defaultBody ?? ML.confReadString("defaultBody");
+            // Title and body come from configuration unless setupMessaggio has set them.
             lblTitle.Text = UtSn.Traduci(defaultTitle);
             lblMess.Text = UtSn.Traduci(defaultBody);
         }

@@ -27,8 +27,9 @@
         protected override void traduciObj() {
             DataTable tmp = UtSn.permessi;
             string paginaFiltro = (_paginaCorrente ?? "").Replace("'", "''");
-            // Throws IndexOutOfRange when no permission row matches the page.
-            PermessiRow pRow = (PermessiRow)tmp.Select($"URL = '{paginaFiltro}'")[0];
+            // No title when no permission row matches the page.
+            PermessiRow pRow = (PermessiRow)tmp.Select($"URL = '{paginaFiltro}'").FirstOrDefault();
+            if (pRow == null) return;
             _titolo = pRow.NOME;
             lblTitolo.Text = traduci(_titolo);
         }

@@ -346,6 +346,8 @@ INSERT INTO vocabolario (lemma, lingua, traduzione) VALUES
     ('notDeletable_hasChild',   'en', 'Cannot delete: there are linked items.'),
     ('ErroreNoMaccSel',         'it', 'Seleziona prima una macchina.'),
     ('ErroreNoMaccSel',         'en', 'Select a machine first.'),
+    ('ErroreModificaMassiva',   'it', 'Alcune righe non sono state aggiornate: valori non validi.'),
+    ('ErroreModificaMassiva',   'en', 'Some rows were not updated: invalid values.'),
     ('showAddMacchine',         'it', 'Aggiungi macchine'),
     ('showAddMacchine',         'en', 'Add machines'),
     ('hideAddMacchine',         'it', 'Chiudi aggiunta macchine'),

@@ -57,9 +57,10 @@ namespace GIM_site.WebUserControls
                 // provo a tirare fuori gruppo e poi imposto i valori
                 try
                 {
-                    // The group is taken as the first four characters; a shorter value or one not
-                    // found in either list is silently ignored, leaving the previous selection.
+                    // The group is taken as the first four characters, and the code list is rebound
+                    // for it; a shorter value or one not found in either list is silently ignored.
                     ddlGruppo.SelectedValue = value.Substring(0, 4);
+                    ddlCodInterno.DataBind();
                     ddlCodInterno.SelectedValue = value;
                 }
                 catch

@@ -307,7 +307,7 @@ namespace GIM_site.WebUserControls
                 numRecord += TA_app.obj.taTag2Macc.getByTag(tagCode).Rows.Count;
                 retval = (numRecord > 0);
             }
-            catch { }
+            catch { retval = true; }
             return retval;
         }
 

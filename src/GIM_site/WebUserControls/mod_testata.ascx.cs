@@ -72,11 +72,10 @@ namespace GIM_site.WebUserControls
             get
             {
                 string retval = "";
-                // Indexing [0] sits outside the try, so a page missing from the permissions throws
-                // rather than returning empty.
-                DataLayer_AnagGen.PermessiRow rowPerm = (DataLayer_AnagGen.PermessiRow)((DataTable)UtSn.permessi).Select(string.Format("URL = '{0}'", (user_std.pagCorrente ?? "").Replace("'", "''")))[0];
+                // A page missing from the permissions returns empty.
                 try
                 {
+                    DataLayer_AnagGen.PermessiRow rowPerm = (DataLayer_AnagGen.PermessiRow)((DataTable)UtSn.permessi).Select(string.Format("URL = '{0}'", (user_std.pagCorrente ?? "").Replace("'", "''")))[0];
                     retval = traduci(rowPerm.DESCRIZIONE);
                 }
                 catch
@@ -94,10 +93,10 @@ namespace GIM_site.WebUserControls
             get
             {
                 string retval = "";
-                // Same lookup as cssIconPag; a page with no permission row throws here.
-                DataLayer_AnagGen.PermessiRow rowPerm = (DataLayer_AnagGen.PermessiRow)((DataTable)UtSn.permessi).Select(string.Format("URL = '{0}'", (user_std.pagCorrente ?? "").Replace("'", "''")))[0];
+                // Same lookup as cssIconPag; a page with no permission row returns empty.
                 try
                 {
+                    DataLayer_AnagGen.PermessiRow rowPerm = (DataLayer_AnagGen.PermessiRow)((DataTable)UtSn.permessi).Select(string.Format("URL = '{0}'", (user_std.pagCorrente ?? "").Replace("'", "''")))[0];
                     retval = traduci(rowPerm.NOME);
                 }
                 catch
@@ -136,8 +135,8 @@ namespace GIM_site.WebUserControls
             }
             catch
             {
-                // rientro e ricarico
-                Response.Redirect(user_std.pagCorrente);
+                // rientro dal default (nuovo login) e ricarico: tornare alla stessa pagina ripeterebbe l'errore
+                Response.Redirect("default");
             }
         }
 
