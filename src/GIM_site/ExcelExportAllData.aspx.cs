@@ -44,6 +44,7 @@ namespace GIM_site
 
             // inizio a creare il contenuto da inviare in output..
             var output = new StringBuilder();
+            string separatore = ML.confReadString("separatoreCsv");
             List<string> intestazioniList = new List<string>();
             List<string> rowStringList = new List<string>();
 
@@ -53,7 +54,7 @@ namespace GIM_site
                 intestazioniList.Add(c.ColumnName);
             } // fine loop
             // The separator is read from configuration; the header line uses the raw column names.
-            output.Append(string.Join(ML.confReadString("separatoreCsv"), intestazioniList.ToArray())).Append("\n");
+            output.Append(string.Join(separatore, intestazioniList.ToArray())).Append("\n");
 
             foreach (DataRow r in dsData.Rows)
             {
@@ -64,11 +65,11 @@ namespace GIM_site
                     // aggiungo valore come stringa con pulizia eventuali "a capo"...
                     string valore = item.ToString().Replace("\n", " ").Replace("\r", "");
                     // tra virgolette se contiene separatore o virgolette
-                    if (valore.Contains(ML.confReadString("separatoreCsv")) || valore.Contains("\""))
+                    if (valore.Contains(separatore) || valore.Contains("\""))
                         valore = "\"" + valore.Replace("\"", "\"\"") + "\"";
                     fields.Add(valore);
                 } // fine loop
-                rowStringList.Add(string.Join(ML.confReadString("separatoreCsv"), fields.ToArray()));
+                rowStringList.Add(string.Join(separatore, fields.ToArray()));
 
             } // fine loop
 
