@@ -11,12 +11,12 @@ public class elencoRichieste : SteamWare.UserPage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        this.mod_filtraMtzProg.eh_newFiltroSel += new EventHandler(this.mod_filtraMtzProg1_eh_newFiltroSel);
+        this.mod_filtraMtzProg.eh_newFiltroSel += new EventHandler(this.mod_filtraMtzProg_eh_newFiltroSel);
         this.mod_elencoRichieste1.eh_selValore += new System.EventHandler(mod_elencoRichieste1_eh_selValore);
         ((AjaxSearch)this.Master).eh_Search_Submit += new EventHandler(this.elencoRichieste_eh_Search_Submit);
     }
 
-    private void mod_filtraMtzProg1_eh_newFiltroSel(object sender, EventArgs e)
+    private void mod_filtraMtzProg_eh_newFiltroSel(object sender, EventArgs e)
     {
         mod_elencoRichieste1.doUpdate();
     }

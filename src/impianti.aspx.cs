@@ -22,20 +22,20 @@ public class impianti : SteamWare.UserPage
     {
 
         // aggancia l'eh di selezione valore
-        mod_impianti1.eh_selValore += new EventHandler(Mod_macchine1_eh_selValore);
-        mod_impianti1.eh_resetSelezione += new EventHandler(Mod_macchine1_eh_resetSelezione);
+        mod_impianti1.eh_selValore += new EventHandler(mod_impianti1_eh_selValore);
+        mod_impianti1.eh_resetSelezione += new EventHandler(mod_impianti1_eh_resetSelezione);
 
         // forza la vista ridotta: solo le macchine dell'impianto selezionato
         mod_macchine1.vistaModulo = SteamWare.tipoVistaMod.VistaRidotta;
     }
 
-    void Mod_macchine1_eh_resetSelezione(object sender, EventArgs e)
+    void mod_impianti1_eh_resetSelezione(object sender, EventArgs e)
     {
         mod_macchine1.Visible = false;
     }
 
 
-    void Mod_macchine1_eh_selValore(object sender, EventArgs e)
+    void mod_impianti1_eh_selValore(object sender, EventArgs e)
     {
         mod_macchine1.Visible = true;
         mod_macchine1.idxImpiantoSel = ML.IntSessionObj("idxImpianto_sel");
@@ -46,7 +46,7 @@ public class impianti : SteamWare.UserPage
     protected override void OnUnload(EventArgs e)
     {
         base.OnUnload(e);
-        mod_impianti1.eh_selValore -= new System.EventHandler(Mod_macchine1_eh_selValore);
-        mod_impianti1.eh_resetSelezione -= new System.EventHandler(Mod_macchine1_eh_resetSelezione);
+        mod_impianti1.eh_selValore -= new System.EventHandler(mod_impianti1_eh_selValore);
+        mod_impianti1.eh_resetSelezione -= new System.EventHandler(mod_impianti1_eh_resetSelezione);
     }
 }

@@ -66,10 +66,10 @@ public partial class mod_elencoRichieste : ApplicationUserControl {
         hfValoreCercato.Value = memLayer.ML.StringSessionObj("valoreCercato");
 
 
-        ((AjaxSearch)(this.Page.Master)).eh_Search_Submit += new System.EventHandler(Mod_magRic_eh_Search_Submit);
+        ((AjaxSearch)(this.Page.Master)).eh_Search_Submit += new System.EventHandler(master_eh_Search_Submit);
     }
 
-    private void Mod_magRic_eh_Search_Submit(object sender, System.EventArgs e) {
+    private void master_eh_Search_Submit(object sender, System.EventArgs e) {
         hfValoreCercato.Value = memLayer.ML.StringSessionObj("valoreCercato");
     }
 
