@@ -24,7 +24,6 @@ public class TA_app {
     public AnagCausaliTableAdapter taAnagCau { get; } = new AnagCausaliTableAdapter();
     public Macc2FamTableAdapter taMacc2Fam { get; } = new Macc2FamTableAdapter();
     public MtzProgrammataTableAdapter taMtzPro { get; } = new MtzProgrammataTableAdapter();
-    public MtzProgrammataTableAdapter taMtzProg => taMtzPro;
     public AnagTagsTableAdapter taAnagTags { get; } = new AnagTagsTableAdapter();
     public Tag2ItemTableAdapter taTag2Item { get; } = new Tag2ItemTableAdapter();
     public Tag2MaccTableAdapter taTag2Macc { get; } = new Tag2MaccTableAdapter();
@@ -80,7 +79,7 @@ public class mtzProgr {
 
     public static mtzProgr obj => _obj.Value;
 
-    public MtzProgrammataTableAdapter taMtzProg => TA_app.obj.taMtzProg;
+    public MtzProgrammataTableAdapter taMtzProg => TA_app.obj.taMtzPro;
 
     /// <summary>
     /// Per ogni programma crea una richiesta (ambito 7, stato 1) per ogni scadenza non futura non

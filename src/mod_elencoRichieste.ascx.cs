@@ -138,7 +138,7 @@ public partial class mod_elencoRichieste : ApplicationUserControl {
 
     public string formattaUrl(object idx) {
         // The configured format gets the report id as {0} and the request index as {1}.
-        return string.Format(ML.confReadString("exportFormat2"), Convert.ToInt32(reportRichiesto.rptIntervMtz), idx);
+        return string.Format(ML.confReadString("exportFormat2"), Convert.ToInt32(reportRichiesto.repTicket), idx);
     }
 
     protected void btnPrendeInCarico_Click(object sender, ImageClickEventArgs e) {
@@ -156,7 +156,7 @@ public partial class mod_elencoRichieste : ApplicationUserControl {
         // cerca eventuale opzione di stampa automatica e effettua print di scheda della singola richiesta
         if (ML.CRB("doPrintReq")) {
             try {
-                reportPrinter.obj.printReport(reportRichiesto.rptIntervMtz, ML.confReadString("stampanteRichiesteMtz"), numIntMtz.ToString());
+                reportPrinter.obj.printReport(reportRichiesto.repTicket, ML.confReadString("stampanteRichiesteMtz"), numIntMtz.ToString());
             } catch (Exception ex) {
                 lg.scriviLog(string.Format("Errore durante stampa richiesta mtz num{0}: {1}{2}", numIntMtz, Environment.NewLine, ex), tipoLog.ERRORI);
             }

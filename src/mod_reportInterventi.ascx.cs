@@ -106,8 +106,8 @@ public class mod_reportInterventi : System.Web.UI.UserControl
     {
         // Runs again on each checkbox change because the flags are part of the URL, not read
         // later.
-        hlElencoInterventi_Pdf.NavigateUrl = formattaUrl(reportRichiesto.ReportInter_pdf, mod_periodoAnalisi1.intervalloAnalisi);
-        hlMTBF_MTTR_Pdf.NavigateUrl = formattaUrl(reportRichiesto.ReportMTBF_MTTR_pdf, mod_periodoAnalisi1.intervalloAnalisi);
+        hlElencoInterventi_Pdf.NavigateUrl = formattaUrl(reportRichiesto.repDettaglio, mod_periodoAnalisi1.intervalloAnalisi);
+        hlMTBF_MTTR_Pdf.NavigateUrl = formattaUrl(reportRichiesto.repMTBFMTTR, mod_periodoAnalisi1.intervalloAnalisi);
     }
 
     private string formattaUrl(reportRichiesto tipo, SteamWare.intervalloDate periodo)
