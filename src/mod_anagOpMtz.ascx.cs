@@ -78,11 +78,11 @@ public partial class mod_anagOpMtz : ApplicationUserControl
         // A row is editable only if the user may write and its matricola differs from the
         // configured default one, which stays read-only. matricola must not be null, since
         // ToString is called on it.
-        bool x0 = this.isWritable();
-        if (x0) {
-            x0 = ML.confReadString("defaultMatr") != matricola.ToString();
+        bool editabile = this.isWritable();
+        if (editabile) {
+            editabile = ML.confReadString("defaultMatr") != matricola.ToString();
         }
-        return x0;
+        return editabile;
 
     }
 }

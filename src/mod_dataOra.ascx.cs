@@ -130,10 +130,10 @@ public partial class mod_dataOra : System.Web.UI.UserControl
 
             // Date from txtData, then the hours and minutes are added; seconds are always 0,
             // whatever _showSeconds holds.
-            DateTime xy = WebGimUtils.convDate(txtData.Text, ML.CRS("ddMMyyyy"), ML.CRS("culture"));
-            xy = xy.AddHours(h);
-            xy = xy.AddMinutes(m);
-            return xy;
+            DateTime dataOra = WebGimUtils.convDate(txtData.Text, ML.CRS("ddMMyyyy"), ML.CRS("culture"));
+            dataOra = dataOra.AddHours(h);
+            dataOra = dataOra.AddMinutes(m);
+            return dataOra;
         }
         set {
             _valore = value;
