@@ -27,7 +27,7 @@ public partial class mod_dettaglioIntervento : System.Web.UI.UserControl
     public bool userCanEditData {
         get {
             // The user may edit only when their rights table holds a COD_FUNZIONE 'GIM_SU' row.
-            DataRow[] diritti = ((DataTable)SteamWare.user_std.UtSn.diritti).Select("COD_FUNZIONE = 'GIM_SU'");
+            DataRow[] diritti = SteamWare.user_std.UtSn.diritti.Select("COD_FUNZIONE = 'GIM_SU'");
             return diritti.Length != 0;
         }
     }
@@ -55,8 +55,8 @@ public partial class mod_dettaglioIntervento : System.Web.UI.UserControl
     /// </summary>
     private void refreshPostUpdate() {
         mod_dettInt_default.currMode = FormViewMode.ReadOnly;
-        ((Control)mod_dettInt_default).Visible = true;
-        ((Control)this.mod_dettInt_full).Visible = false;
+        mod_dettInt_default.Visible = true;
+        this.mod_dettInt_full.Visible = false;
         mod_dettInt_default.doUpdate();
         this.btnCancel.Visible = false;
     }
@@ -73,8 +73,8 @@ public partial class mod_dettaglioIntervento : System.Web.UI.UserControl
     private void setupInizialeControlli() {
         this.traduciObj();
         mod_dettInt_default.currMode = FormViewMode.ReadOnly;
-        ((Control)mod_dettInt_default).Visible = true;
-        ((Control)this.mod_dettInt_full).Visible = false;
+        mod_dettInt_default.Visible = true;
+        this.mod_dettInt_full.Visible = false;
         // These buttons are enabled only for users with the edit right.
         this.btnCancel.Enabled = userCanEditData;
         this.btnCompilaMtz.Enabled = userCanEditData;
@@ -108,17 +108,17 @@ public partial class mod_dettaglioIntervento : System.Web.UI.UserControl
         // Compile mode edits in the default form and hides the full one; edit-full does the
         // reverse. Only one form is visible at a time.
         mod_dettInt_default.currMode = FormViewMode.Edit;
-        ((Control)mod_dettInt_default).Visible = true;
-        ((Control)this.mod_dettInt_full).Visible = false;
+        mod_dettInt_default.Visible = true;
+        this.mod_dettInt_full.Visible = false;
         this.btnCancel.Visible = true;
-        ((Control)mod_dettInt_default).DataBind();
+        mod_dettInt_default.DataBind();
     }
     protected void btnEditFull_Click(object sender, EventArgs e) {
         mod_dettInt_full.currMode = FormViewMode.Edit;
-        ((Control)mod_dettInt_full).Visible = true;
-        ((Control)mod_dettInt_default).Visible = false;
+        mod_dettInt_full.Visible = true;
+        mod_dettInt_default.Visible = false;
         this.btnCancel.Visible = true;
-        ((Control)mod_dettInt_full).DataBind();
+        mod_dettInt_full.DataBind();
     }
     protected void btnCancel_Click(object sender, EventArgs e) {
         // Cancel just reloads the current page, dropping any edit.

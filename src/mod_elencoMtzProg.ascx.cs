@@ -248,8 +248,8 @@ public partial class mod_elencoMtzProg : SteamWare.ApplicationUserControl {
             
         // Touches only the rows of the current grid page. Rows on other pages keep their checkbox
         // state.
-        foreach (var item in grView.Rows) {
-            CheckBox chkSel = (CheckBox)(((GridViewRow)item).FindControl("chkSelect"));
+        foreach (GridViewRow item in grView.Rows) {
+            CheckBox chkSel = (CheckBox)item.FindControl("chkSelect");
             chkSel.Checked = newStatus;
         }
 
@@ -301,13 +301,13 @@ public partial class mod_elencoMtzProg : SteamWare.ApplicationUserControl {
         // only the fields whose checkbox is ticked are overwritten before the full row is written
         // back.
         lblWarning.Visible = false;
-        foreach (var item in grView.Rows) {
-            CheckBox chkSelect = (CheckBox)(((GridViewRow)item).FindControl("chkSelect"));
+        foreach (GridViewRow item in grView.Rows) {
+            CheckBox chkSelect = (CheckBox)item.FindControl("chkSelect");
             if (chkSelect.Checked) {
                 // A bad date, number or missing row skips that job with a warning and a log entry,
                 // and the loop goes on with the rest.
                 try {
-                    Label lblidxIntPro = (Label)(((GridViewRow)item).FindControl("lblidxIntPro"));
+                    Label lblidxIntPro = (Label)item.FindControl("lblidxIntPro");
                     idxIntPro = Convert.ToInt32(lblidxIntPro.Text);
                     myRow = mtzProgr.obj.taMtzProg.getByKey(idxIntPro)[0];
                     // azione sul DBase

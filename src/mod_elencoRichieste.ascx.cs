@@ -43,9 +43,7 @@ public partial class mod_elencoRichieste : ApplicationUserControl {
     }
 
     protected System.Data.DataColumnCollection colonneObj() {
-        DS_applicazione.v_intervExpDataTable dt = new DS_applicazione.v_intervExpDataTable();
-        System.Data.DataColumnCollection colonne = dt.Columns;
-        return colonne;
+        return new DS_applicazione.v_intervExpDataTable().Columns;
     }
     protected override void OnInit(EventArgs e) {
         base.OnInit(e);

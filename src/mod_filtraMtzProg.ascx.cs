@@ -103,7 +103,7 @@ public partial class WebUserControls_mod_filtraMtzProg : SteamWare.UserControl
         }
         // The machine filter is always cleared after a plant change, so a stale machine from
         // another plant is never kept.
-        ML.emptySessionVal(String.Format("idxMacchina_filt"));
+        ML.emptySessionVal("idxMacchina_filt");
 // aggiorna pagina attiva
         raiseEvent();
     }

@@ -31,7 +31,7 @@ public partial class mod_impianti : SteamWare.ApplicationUserControl
         Int32 _idx = Convert.ToInt32(e.InputParameters[String.Format("Original_{0}", _idxGridView)]);
         // objIsNotRelated returns true only when no interventions reference the plant, so the
         // delete is cancelled exactly when it is referenced.
-        if (!objIsNotRelated(_idx as Object))
+        if (!objIsNotRelated(_idx))
         {
             e.Cancel = true;
             // imposta idx di sessione
@@ -53,9 +53,9 @@ public partial class mod_impianti : SteamWare.ApplicationUserControl
         String _colName;
         String _controlType = "";
         //ciclo su colonne del datagrid associato
-        foreach (System.Object _col in _cols)
+        foreach (System.Data.DataColumn _col in _cols)
         {
-            _colName = ((System.Data.DataColumn)_col).ColumnName;
+            _colName = _col.ColumnName;
             // verifica tipo del controllo associato alla colonna
             if (grView.FooterRow.FindControl(String.Format("txt{0}", _colName)) != null)
             {
@@ -231,8 +231,7 @@ public partial class mod_impianti : SteamWare.ApplicationUserControl
 // metodo che ritorna le colonne definite per l'oggetto attuale
     protected System.Data.DataColumnCollection colonneObj()
     {
-        DS_applicazione.AnagImpiantiDataTable _dataT = new DS_applicazione.AnagImpiantiDataTable();
-        return _dataT.Columns;
+        return new DS_applicazione.AnagImpiantiDataTable().Columns;
     }
 
     protected override void OnInit(EventArgs e)

@@ -178,17 +178,15 @@ public class mod_periodoAnalisi : System.Web.UI.UserControl
     {
         get
         {
-            SteamWare.intervalloDate intermedio = (SteamWare.intervalloDate)Session["_intervallo"];
-            return intermedio;
+            return (SteamWare.intervalloDate)Session["_intervallo"];
         }
 
         set
         {
             // value must not be null, since its dates are read right away.
-            SteamWare.intervalloDate intermedio = value;
-            Session["_intervallo"] = intermedio;
-            Session["_inizio"] = intermedio.inizio;
-            Session["_fine"] = intermedio.fine;
+            Session["_intervallo"] = value;
+            Session["_inizio"] = value.inizio;
+            Session["_fine"] = value.fine;
         }
     }
 

@@ -262,8 +262,7 @@
 
         protected DataColumnCollection colonneObj() {
             // Builds an empty typed table only to read its column schema; no data is loaded.
-            object dataSource = new DS_applicazione.v_macchineDataTable();
-            return ((DataTable)dataSource).Columns;
+            return new DS_applicazione.v_macchineDataTable().Columns;
         }
 
         protected override void OnInit(EventArgs e) {

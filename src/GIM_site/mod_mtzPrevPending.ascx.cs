@@ -67,27 +67,20 @@
         private void checkFixOds() {
             // fisso parametri FILTRO
             ods.FilterExpression = "( codMacchina LIKE '%{0}%' OR nomeMacchina LIKE '%{0}%' OR descrizione LIKE '%{0}%' )";
-            string tmpWhere;
             // controllo anche TIPO (idx)
-            string valToCheck = "idxTipo_filt";
-            if (ML.isInSessionObject(valToCheck)) {
-                tmpWhere = ods.FilterExpression;
+            if (ML.isInSessionObject("idxTipo_filt")) {
                 // The doubled braces give a literal {1} in the filter string.
-                ods.FilterExpression = $"{tmpWhere} AND (idxTipo = {{1}})";
+                ods.FilterExpression = $"{ods.FilterExpression} AND (idxTipo = {{1}})";
             }
 
             // controllo anche Impianto (idx)
-            valToCheck = "idxImpianto_filt";
-            if (ML.isInSessionObject(valToCheck)) {
-                tmpWhere = ods.FilterExpression;
-                ods.FilterExpression = $"{tmpWhere} AND (idxImpianto = {{2}})";
+            if (ML.isInSessionObject("idxImpianto_filt")) {
+                ods.FilterExpression = $"{ods.FilterExpression} AND (idxImpianto = {{2}})";
             }
 
             // controllo anche Macchina (idx)
-            valToCheck = "idxMacchina_filt";
-            if (ML.isInSessionObject(valToCheck)) {
-                tmpWhere = ods.FilterExpression;
-                ods.FilterExpression = $"{tmpWhere} AND (idxMacchina = {{3}})";
+            if (ML.isInSessionObject("idxMacchina_filt")) {
+                ods.FilterExpression = $"{ods.FilterExpression} AND (idxMacchina = {{3}})";
             }
 
             ods.DataBind();

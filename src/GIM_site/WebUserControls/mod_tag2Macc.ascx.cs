@@ -153,10 +153,10 @@ namespace GIM_site.WebUserControls
             // Every machine in the list starts selected, so adding without unticking links all
             // listed machines.
             ListBox myCtrl = (ListBox)sender;
-            foreach (var item in myCtrl.Items)
+            foreach (ListItem item in myCtrl.Items)
             {
                 // (1) Set 'Selected' property to "true":
-                ((ListItem)item).Selected = true;
+                item.Selected = true;
             }
         }
 
