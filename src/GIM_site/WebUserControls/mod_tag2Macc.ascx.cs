@@ -155,7 +155,7 @@ namespace GIM_site.WebUserControls
             ListBox myCtrl = (ListBox)sender;
             foreach (ListItem item in myCtrl.Items)
             {
-                // (1) Set 'Selected' property to "true":
+                // Set 'Selected' property to "true":
                 item.Selected = true;
             }
         }
