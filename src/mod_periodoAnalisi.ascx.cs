@@ -32,44 +32,44 @@ public class mod_periodoAnalisi : System.Web.UI.UserControl
 
     protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
     {
-        SteamWare.intervalloDate tmp = new SteamWare.intervalloDate();
+        SteamWare.intervalloDate periodo = new SteamWare.intervalloDate();
 
         SteamWare.datario d = new SteamWare.datario();
-        // A value matched by no case leaves tmp as a fresh intervalloDate, and that is what gets
+        // A value matched by no case leaves periodo as a fresh intervalloDate, and that is what gets
         // stored as the period.
         switch (DropDownList1.SelectedValue)
         {
             case "1_today": // oggi,
-                tmp = d.giornata(DateTime.Now);
+                periodo = d.giornata(DateTime.Now);
                 break;
             case "2_yesterday": // ieri,
-                tmp = d.giornata(DateTime.Now.AddDays(-1));
+                periodo = d.giornata(DateTime.Now.AddDays(-1));
                 break;
             case "3_last_7": //ultimi 7 giorni,
-                tmp = d.ultimiGiorni(DateTime.Now, 7);
+                periodo = d.ultimiGiorni(DateTime.Now, 7);
                 break;
             case "4_this_week": //questa settimana,
-                tmp = d.questaSett(DateTime.Now);
+                periodo = d.questaSett(DateTime.Now);
                 break;
             case "5_last_30": //ultimi 30 giorni,
-                tmp = d.ultimiGiorni(DateTime.Now, 30);
+                periodo = d.ultimiGiorni(DateTime.Now, 30);
                 break;
             case "6_this_month": //questo mese,
-                tmp = d.questoMese(DateTime.Now);
+                periodo = d.questoMese(DateTime.Now);
                 break;
             case "7_last_month": //scorso mese,
-                tmp = d.estremiMese(DateTime.Now.AddMonths(-1));
+                periodo = d.estremiMese(DateTime.Now.AddMonths(-1));
                 break;
             case "8_this_year": //quest'anno,
-                tmp = d.estremiAnno(DateTime.Now);
+                periodo = d.estremiAnno(DateTime.Now);
                 break;
             case "9_last_year": //l'anno scorso
-                tmp = d.estremiAnno(DateTime.Now.AddYears(-1));
+                periodo = d.estremiAnno(DateTime.Now.AddYears(-1));
                 break;
         }
         // The setter writes "_intervallo", "_inizio" and "_fine" together, so the three session
         // entries stay in step.
-        intervalloAnalisi = tmp;
+        intervalloAnalisi = periodo;
 
         // aggiorno dati
         aggiornaDateMostrate();
